@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+
+using Autodesk.Revit;
+using PribeDex.R2F.Common.Mapping;
+using PribeDex.R2F.Common;
+using System.Windows.Forms;
+
+namespace PribeDex.R2F.C10.Command
+{
+    /// <summary>
+    /// Opens the material and profile mapping dialog for the target program version.
+    /// </summary>
+    class FDMappingCmd : IExternalCommand
+    {
+
+        Autodesk.Revit.IExternalCommand.Result Autodesk.Revit.IExternalCommand.Execute(
+            Autodesk.Revit.ExternalCommandData commandData, 
+            ref string message, 
+            Autodesk.Revit.ElementSet elements) 
+        {
+
+            Autodesk.Revit.Application app = commandData.Application;
+
+            //initialize classes:
+            Fetcher fetcher = new Fetcher(app);
+
+            // Defaults to 8.0. The user chooses only when both versions are installed, and if only
+            // 9.0 is installed, 9.0 is used.
+            PribeDex.R2F.Common.FD.Version ver = FD.Version.Version80;
+            if (FD.IsVersionInstalled(FD.Version.Version80) && FD.IsVersionInstalled(FD.Version.Version900))
+            {
+                ChooseVersionDlg versionDialog = new ChooseVersionDlg();
+                versionDialog.ShowDialog();
+                ver = versionDialog.Version;
+            }
+            else
+            {
+                if (FD.IsVersionInstalled(FD.Version.Version900))
+                {
+                    ver = FD.Version.Version900;
+                }
+            }           
+
+            // The fetcher callback is passed in, so the dialog collects the model's materials and
+            // profiles on demand.
+            FDMappingDlg mappingDlg = new FDMappingDlg( new Action<List<List<string>>>(fetcher.GetMaterialAndProfiles), ver);
+            mappingDlg.ShowDialog();
+
+            // Always reports success, however the dialog was closed.
+            return IExternalCommand.Result.Succeeded;
+        }
+
+        public static string ClassName
+        {
+            get { return typeof(FDMappingCmd).ToString(); }
+        }
+
+        public static string Name
+        {
+            get {
+                return "Material & Profile Mapping";
+            }
+        }
+
+        public static string Text
+        {
+            get { return "Mapping"; }
+        }
+
+        public static string ToolTip
+        {
+            get { return "Map Revit Materials and Profiles to FEM-Design."; }
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace PribeDex.R2F.Common {
+  public partial class ExportSettingsDlg : Form {
+    /// <summary>
+    /// These names are given to each group's check boxes so the handlers can find their siblings
+    /// with Controls.Find.
+    /// </summary>
+    private const string EXPORT_CHECKBOX = "Export";
+    private const string MATERIAL_MISSING_CHECKBOX = "MaterialMissing";
+    private const string WARN_MATERIAL_MISSING_CHECKBOX = "WarnMaterialMissing";
+    private const string FLOW_PANEL_NAME = "FlowPanel";
+    
+    private ExportSettings settings = new ExportSettings();
+
+    public ExportSettingsDlg() {
+      InitializeComponent();
+
+      Size optionSize = new Size(230, 20);
+      FlowLayoutPanel panel = new FlowLayoutPanel();
+      panel.Name = FLOW_PANEL_NAME;
+      // The panel is 40 pixels shorter than the form so the OK and Cancel buttons below it stay
+      // visible.
+      panel.Size = new Size(Size.Width, Size.Height - 40);
+      panel.Location = new Point(10, 10);
+      panel.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left) | AnchorStyles.Right)));
+      panel.AutoScroll = true;
+      this.Controls.Add(panel);
+
+      GroupBox groupBox;
+      CheckBox checkbox;
+      CheckBox checkbox2;
+      CheckBox checkbox3;
+      foreach (ExportSettings.ElementSetting setting in settings.ElementSettings()) {
+        groupBox = new GroupBox();
+        // The group box name must equal the setting name, because each handler finds its setting
+        // through Parent.Name.
+        groupBox.Name = setting.Name;
+        // Each option gets 20 pixels plus 30 for the caption and margin, e.g. 3 options give 90
+        // and 1 option gives 50.
+        groupBox.Size = new Size(optionSize.Width,optionSize.Height*setting.Options.Count+30);
+        groupBox.TabStop = false;
+        groupBox.Text = setting.Name;
+        panel.Controls.Add(groupBox);
+
+        checkbox = new CheckBox();
+        checkbox.Location = new Point(10, 20);
+        checkbox.Text = EXPORT_CHECKBOX;
+        checkbox.AutoSize = true;
+        checkbox.Name = EXPORT_CHECKBOX;
+        checkbox.CheckedChanged += new EventHandler(export_CheckedChanged);          
+        groupBox.Controls.Add(checkbox);
+        // Only settings with three options get the two missing-material check boxes.
+        if (setting.Options.Count == 3) {
+          checkbox2 = new CheckBox();
+          checkbox2.Location = new Point(10, 45);
+          checkbox2.Text = "Don't export if material is missing";
+          checkbox2.AutoSize = true;
+          checkbox2.Name = MATERIAL_MISSING_CHECKBOX;
+          checkbox2.CheckedChanged += new EventHandler(missingMaterial_CheckedChanged);
+          groupBox.Controls.Add(checkbox2);
+          checkbox3 = new CheckBox();
+          checkbox3.Location = new Point(10, 70);
+          checkbox3.Text = "Warn if material is missing";
+          checkbox3.AutoSize = true;
+          checkbox3.Name = WARN_MATERIAL_MISSING_CHECKBOX;
+          checkbox3.CheckedChanged += new EventHandler(warnMissingMaterial_CheckedChanged);
+          groupBox.Controls.Add(checkbox3);
+          // The handlers are called directly because setting Checked to an unchanged value raises
+          // no event. The material box is set before the export box because the export handler
+          // reads its state.
+          checkbox3.Checked = setting.Options[2];
+          warnMissingMaterial_CheckedChanged(checkbox3,null);
+          checkbox2.Checked = setting.Options[1];
+          missingMaterial_CheckedChanged(checkbox2,null);
+          checkbox.Checked = setting.Options[0];
+          export_CheckedChanged(checkbox,null);
+        } else {
+          checkbox.Checked = setting.Options[0];
+          export_CheckedChanged(checkbox,null);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Export enables or disables the material boxes. The warn box follows export only while "don't
+    /// export" is unchecked.
+    /// </summary>
+    private void export_CheckedChanged(object sender, EventArgs e) {
+      CheckBox checkbox = sender as CheckBox;
+      bool value = checkbox.Checked;
+      ExportSettings.ElementSetting setting;
+      // If no setting matches the group name, nothing is stored, but enabled states are still
+      // updated.
+      if (settings.Find(checkbox.Parent.Name, out setting)) {
+        setting.Options[0] = value;
+      }
+      bool missingMaterialChecked = false;
+      Control[] missingMaterial = checkbox.Parent.Controls.Find(MATERIAL_MISSING_CHECKBOX, false);
+      if (missingMaterial.Length > 0) {
+        CheckBox cb = missingMaterial[0] as CheckBox;
+        cb.Enabled = value;
+        missingMaterialChecked = cb.Checked; 
+      }
+      if (!missingMaterialChecked) {
+        missingMaterial = checkbox.Parent.Controls.Find(WARN_MATERIAL_MISSING_CHECKBOX, false);
+        if (missingMaterial.Length > 0) {
+          missingMaterial[0].Enabled = value;
+        }
+      }
+    }
+
+    /// <summary>
+    /// When "don't export" is checked the warning does not apply, so the warn box is disabled.
+    /// </summary>
+    private void missingMaterial_CheckedChanged(object sender, EventArgs e) {
+      CheckBox checkbox = sender as CheckBox;
+      bool value = checkbox.Checked;
+      ExportSettings.ElementSetting setting;
+      if (settings.Find(checkbox.Parent.Name, out setting)) {
+        setting.Options[1] = value;
+      }
+      Control[] warnMissingMaterial = checkbox.Parent.Controls.Find(WARN_MATERIAL_MISSING_CHECKBOX, false);
+      if (warnMissingMaterial.Length>0) {
+        warnMissingMaterial[0].Enabled = !value;
+      }
+    }
+
+    private void warnMissingMaterial_CheckedChanged(object sender, EventArgs e) {
+      CheckBox checkbox = sender as CheckBox;
+      bool value = checkbox.Checked;
+      ExportSettings.ElementSetting setting;
+      if (settings.Find(checkbox.Parent.Name, out setting)) {
+        setting.Options[2] = value;
+      }
+    }
+
+    /// <summary>
+    /// Changes reach the file only here. Save returns false on failure, and the dialog closes
+    /// either way.
+    /// </summary>
+    private void btnOK_Click(object sender, EventArgs e) {
+      settings.Save();
+      DialogResult = DialogResult.OK;
+      Close();
+    }
+
+    /// <summary>
+    /// Edits stay in this dialog's settings object but are not written.
+    /// </summary>
+    private void btnCancel_Click(object sender, EventArgs e) {
+      DialogResult = DialogResult.Cancel;
+      Close();
+    }
+  }
+}
