@@ -515,13 +515,13 @@ namespace PribeDex.R2F.C09
 
                 #region beam custom orientation
                 // Set beam orientation
-                double pointY = beam.get_Parameter(BuiltInParameter.STRUCTURAL_ROTATION).AsDouble();
-                // The orientation starts as the unit vector along Z. It is then passed with the
-                // STRUCTURAL_ROTATION value through Helper.RotatePoint2D, and the result is
-                // written with X fixed at 0.
+                double rotation = beam.get_Parameter(BuiltInParameter.STRUCTURAL_ROTATION).AsDouble();
+                // The orientation starts as the unit vector along Z. It is turned by the
+                // STRUCTURAL_ROTATION angle through Helper.RotatePoint2D, and the result is
+                // written with X fixed at 0: (0, sin r, cos r).
                 double pointZ = 1.0;
-                double pointX = 0.0;
-                Helper.RotatePoint2D(ref pointZ, ref pointY, pointX);
+                double pointY = 0.0;
+                Helper.RotatePoint2D(ref pointZ, ref pointY, rotation);
 
                 section.ORIENTATION = new Point(0, pointY, pointZ);
 
@@ -541,7 +541,7 @@ namespace PribeDex.R2F.C09
                 // accepted by the cast, even one with no named member.
                 BeamEccentricity ecc = (BeamEccentricity)beam.get_Parameter(BuiltInParameter.BOUNDING_BOX_ALIGNMENT_USER_INPUT).AsInteger();
 
-                if (BeamEccentricity.Default == ecc)
+                if (BeamEccentricity.OTHER == ecc)
                 {
                     double yecc = beam.get_Parameter(BuiltInParameter.HORIZONTAL_ALIGNMENT).AsDouble();
                     yecc = UnitConverter.FeetToMillimeter(yecc);

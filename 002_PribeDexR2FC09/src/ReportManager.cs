@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit;
 using PribeDex.R2F.Common;
-using PribeDex.R2F.Common.FD;
 using Application = Autodesk.Revit.Application;
 using Version = PribeDex.R2F.Common.FD.Version;
 

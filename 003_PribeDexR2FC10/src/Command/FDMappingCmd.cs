@@ -27,8 +27,8 @@ namespace PribeDex.R2F.C10.Command
 
             // Defaults to 8.0. The user chooses only when both versions are installed, and if only
             // 9.0 is installed, 9.0 is used.
-            PribeDex.R2F.Common.FD.Version ver = FD.Version.Version80;
-            if (FD.IsVersionInstalled(FD.Version.Version80) && FD.IsVersionInstalled(FD.Version.Version900))
+            PribeDex.R2F.Common.FD.Version ver = FD.Version.FD800;
+            if (FD.IsVersionInstalled(FD.Version.FD800) && FD.IsVersionInstalled(FD.Version.FD900))
             {
                 ChooseVersionDlg versionDialog = new ChooseVersionDlg();
                 versionDialog.ShowDialog();
@@ -36,9 +36,9 @@ namespace PribeDex.R2F.C10.Command
             }
             else
             {
-                if (FD.IsVersionInstalled(FD.Version.Version900))
+                if (FD.IsVersionInstalled(FD.Version.FD900))
                 {
-                    ver = FD.Version.Version900;
+                    ver = FD.Version.FD900;
                 }
             }           
 

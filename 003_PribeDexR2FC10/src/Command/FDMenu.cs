@@ -58,14 +58,14 @@ namespace PribeDex.R2F.C10.Command
 
             // A launch button appears only for installed versions, and this is checked once at
             // startup.
-            if (FD.IsVersionInstalled(FD.Version.Version80))
+            if (FD.IsVersionInstalled(FD.Version.FD800))
             {
                 PushButton launch800Button = panel.AddToPulldown(FD_BUTTON, R2FLaunch800Cmd.Text, assemblyPath, R2FLaunch800Cmd.ClassName);
                 launch800Button.ToolTip = R2FLaunch800Cmd.ToolTip;
                 launch800Button.LargeImage = fd8Image;
             }
 
-            if (FD.IsVersionInstalled(FD.Version.Version900))
+            if (FD.IsVersionInstalled(FD.Version.FD900))
             {
                 PushButton launch900Button = panel.AddToPulldown(FD_BUTTON, R2FLaunch900Cmd.Text, assemblyPath, R2FLaunch900Cmd.ClassName);
                 launch900Button.ToolTip = R2FLaunch900Cmd.ToolTip;

@@ -51,7 +51,7 @@ namespace PribeDex.R2F.C10.Command {
         public Autodesk.Revit.IExternalCommand.Result Execute(Autodesk.Revit.ExternalCommandData commandData, ref string message, Autodesk.Revit.ElementSet elements) {
 
             Exporter exporter = new Exporter(commandData.Application);
-            return exporter.Start(FD.Version.Version80) ? Autodesk.Revit.IExternalCommand.Result.Succeeded
+            return exporter.Start(FD.Version.FD800) ? Autodesk.Revit.IExternalCommand.Result.Succeeded
                                     : Autodesk.Revit.IExternalCommand.Result.Failed;
 
         }
@@ -85,7 +85,7 @@ namespace PribeDex.R2F.C10.Command {
         public Autodesk.Revit.IExternalCommand.Result Execute(Autodesk.Revit.ExternalCommandData commandData, ref string message, Autodesk.Revit.ElementSet elements) {
 
             Exporter exporter = new Exporter(commandData.Application);
-            return exporter.Start(FD.Version.Version900) ? Autodesk.Revit.IExternalCommand.Result.Succeeded
+            return exporter.Start(FD.Version.FD900) ? Autodesk.Revit.IExternalCommand.Result.Succeeded
                                     : Autodesk.Revit.IExternalCommand.Result.Failed;
 
         }
