@@ -79,7 +79,7 @@ namespace PribeDex.R2F.C09
             #region Write out icon file
             // The icon is written to the process's current directory, not the add-in folder, and
             // overwrites any file named icon.bmp there.
-            string iconLocation = Directory.GetCurrentDirectory() + "\\" + ICON;
+            string iconLocation = Path.Combine(Directory.GetCurrentDirectory(), ICON);
             Resources.FD_Icons.Save(iconLocation);
             #endregion
 

@@ -44,9 +44,10 @@ namespace RevitHost
             AddBeam(document, steel, 0);
             AddColumn(document, new ElementId(-1));
 
-            BoundaryConditions point = AddSupport(document, new BoundaryConditions(new XYZ(0, 0, 0), null, null), 0);
+            BoundaryConditions point = new BoundaryConditions(new XYZ(0, 0, 0), null, null);
             point.Parameters.Insert(new Parameter(BuiltInParameter.BOUNDARY_CONDITONS_DISPLACEMENT_Z, 2));
             point.Parameters.Insert(new Parameter(BuiltInParameter.BOUNDARY_CONDITONS_DISP_VAL_Z, 5.0));
+            AddSupport(document, point, 0);
             CurveArray lineCurves = new CurveArray();
             lineCurves.Append(new Line(new XYZ(0, 0, 0), new XYZ(10, 0, 0)));
             AddSupport(document, new BoundaryConditions(null, lineCurves, null), 1);
@@ -125,7 +126,7 @@ namespace RevitHost
         /// A support of the given kind (0 point, 1 line, 2 surface): fixed in X and Y, free to
         /// turn about X, fixed otherwise, unless the caller adds its own codes first.
         /// </summary>
-        private static BoundaryConditions AddSupport(Document document, BoundaryConditions support, int kind)
+        private static void AddSupport(Document document, BoundaryConditions support, int kind)
         {
             support.Category = document.Settings.Categories[BuiltInCategory.OST_BoundaryConditions];
             support.ObjectType = new Symbol("Boundary Conditions");
@@ -135,10 +136,10 @@ namespace RevitHost
                 BuiltInParameter.BOUNDARY_CONDITONS_DISPLACEMENT_Y, BuiltInParameter.BOUNDARY_CONDITONS_DISPLACEMENT_Z,
                 BuiltInParameter.BOUNDARY_CONDITONS_ROTATION_Y, BuiltInParameter.BOUNDARY_CONDITONS_ROTATION_Z })
             {
-                support.Parameters.Insert(new Parameter(fixedCode, 0));
+                if (null == support.get_Parameter(fixedCode))
+                    support.Parameters.Insert(new Parameter(fixedCode, 0));
             }
             document.Add(support);
-            return support;
         }
 
         /// <summary>

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
+using System.Xml;
 using Microsoft.Win32;
 using Xunit;
 
@@ -59,8 +62,74 @@ namespace PribeDex.R2F.Tests
             Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\PribeDex", false);
         }
 
+        /// <summary>
+        /// The first control of that type in the control's tree.
+        /// </summary>
+        public static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control control in parent.Controls)
+            {
+                T found = control as T ?? Find<T>(control);
+                if (null != found)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The visible window of that title.
+        /// </summary>
+        public static Form OpenForm(string title)
+        {
+            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+            {
+                if (form.Visible && form.Text == title)
+                    return form;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The texts of the nodes of the export's result tree: "N Errors" with its elements, then
+        /// "N Warnings" with its.
+        /// </summary>
+        public static List<string> ResultTree()
+        {
+            List<string> texts = new List<string>();
+            foreach (TreeNode node in Find<TreeView>(OpenForm("Export Result")).Nodes)
+            {
+                texts.Add(node.Text);
+                foreach (TreeNode child in node.Nodes)
+                {
+                    texts.Add(child.Text);
+                }
+            }
+            return texts;
+        }
+
+        public string ExportedFile
+        {
+            get { return Path.Combine(Folder, "RevitExport.r2f"); }
+        }
+
+        public static XmlDocument LoadXml(string path)
+        {
+            XmlDocument xml = new XmlDocument();
+            xml.Load(path);
+            return xml;
+        }
+
         public void Dispose()
         {
+            List<Form> open = new List<Form>();
+            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+            {
+                open.Add(form);
+            }
+            foreach (Form form in open)
+            {
+                form.Hide();
+            }
             UninstallFemDesign();
             Directory.Delete(Folder, true);
         }

@@ -1,0 +1,203 @@
+extern alias C10;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Autodesk.Revit;
+using Autodesk.Revit.Elements;
+using Autodesk.Revit.Geometry;
+using PribeDex.R2F.C09;
+using PribeDex.R2F.Common;
+using RevitHost;
+using Xunit;
+
+using Application = Autodesk.Revit.Application;
+
+namespace PribeDex.R2F.Tests
+{
+    /// <summary>
+    /// The add-ins' export, fetch and start-up on small documents built with the Revit stand-in.
+    /// </summary>
+    public class AddInTests : IDisposable
+    {
+        private readonly TestEnvironment env = new TestEnvironment();
+
+        public void Dispose()
+        {
+            env.Dispose();
+        }
+
+        private static double Number(XmlNode node, string attribute)
+        {
+            return double.Parse(node.Attributes[attribute].Value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void ExportWritesSlabsSectionsAndSupportsAndReportsTheNonBearingWall()
+        {
+            Document document = SampleDocument.Create();
+
+            Assert.True(new Exporter(new Application(document)).Start(FD.Version.FD900));
+
+            XmlDocument xml = TestEnvironment.LoadXml(env.ExportedFile);
+            XmlNodeList slabs = xml.SelectNodes("/R2F_File/Slabs/Slab");
+            Assert.Equal(4, slabs.Count);
+            Assert.Equal("Walls", slabs[0]["CATEGORY"].InnerText);
+            Assert.Equal(182.88, double.Parse(slabs[0]["MATERIAL"]["Thickness"].InnerText), 6);
+            Assert.Equal("Floors", slabs[1]["CATEGORY"].InnerText);
+            Assert.Equal("Concrete C30/37", slabs[1]["MATERIAL"]["MaterialName"].InnerText);
+            XmlNode corner = slabs[1].SelectSingleNode("ANALYTICAL_MODEL/Curve[2]/Points/Point[2]");
+            Assert.Equal(6096, Number(corner, "X"), 6);
+            Assert.Equal(3048, Number(corner, "Z"), 6);
+            Assert.Equal("Structural Foundations", slabs[2]["CATEGORY"].InnerText);
+            XmlNode footing = slabs[2].SelectSingleNode("ANALYTICAL_MODEL/Curve/Points/Point");
+            Assert.Equal(22 * 304.8, Number(footing, "X"), 6);
+            Assert.Equal(7 * 304.8, Number(footing, "Y"), 6);
+            Assert.Equal(4, slabs[3].SelectNodes("ANALYTICAL_MODEL/Curve").Count);
+
+            XmlNodeList sections = xml.SelectNodes("/R2F_File/Sections/Section");
+            Assert.Equal("Beam", sections[0]["CATEGORY"].InnerText);
+            Assert.Equal("W-Wide Flange W12X26", sections[0]["TYPE"].InnerText);
+            Assert.Equal("Steel S355", sections[0]["MATERIAL"]["MaterialName"].InnerText);
+            Assert.Equal("Column", sections[1]["CATEGORY"].InnerText);
+            Assert.Equal("Concrete C30/37", sections[1]["MATERIAL"]["MaterialName"].InnerText);
+
+            XmlNodeList supports = xml.SelectNodes("/R2F_File/Supports/Support");
+            Assert.Equal("POINT", supports[0]["TYPE"].InnerText);
+            Assert.True(1e20 < Number(supports[0].SelectSingleNode("STATE/Motion"), "X"));
+            Assert.Equal(0.005, Number(supports[0].SelectSingleNode("STATE/Motion"), "Z"), 9);
+            Assert.Equal(0, Number(supports[0].SelectSingleNode("STATE/Rotation"), "X"));
+            Assert.Equal("LINE", supports[1]["TYPE"].InnerText);
+
+            Assert.Equal("8 / 9 Elements exported!", TestEnvironment.Find<System.Windows.Forms.Label>(TestEnvironment.OpenForm("Export Result")).Text);
+            List<string> tree = TestEnvironment.ResultTree();
+            Assert.Equal(new string[] { "1 Errors", "5: Walls", "0 Warnings" }, tree.ToArray());
+            Assert.Equal("None Bearing Wall", ReportManager.GetLastErrorReport().Problem);
+        }
+
+        [Theory]
+        [InlineData(true, "1 Errors", "0 Sections")]
+        [InlineData(false, "1 Warnings", "1 Sections")]
+        public void AColumnWithoutMaterialFollowsTheColumnSettings(bool abort, string report, string sections)
+        {
+            ExportSettings settings = new ExportSettings();
+            settings.Settings.Column.Options[1] = abort;
+            settings.Save();
+            Document document = new Document("Columns.rvt");
+            SampleDocument.AddColumn(document, null);
+
+            new Exporter(new Application(document)).Start(FD.Version.FD900);
+
+            Assert.Contains(report, TestEnvironment.ResultTree());
+            XmlDocument xml = TestEnvironment.LoadXml(env.ExportedFile);
+            Assert.Equal(sections, xml.SelectNodes("/R2F_File/Sections/Section").Count + " Sections");
+        }
+
+        [Fact]
+        public void ABeamTurnedAQuarterIsOrientedAlongY()
+        {
+            Document document = new Document("Beam.rvt");
+            SampleDocument.AddBeam(document, SampleDocument.AddMaterial(document, "Steel", 2, 5), Math.PI / 2);
+
+            new Exporter(new Application(document)).Start(FD.Version.FD900);
+
+            XmlNode orientation = TestEnvironment.LoadXml(env.ExportedFile).SelectSingleNode("/R2F_File/Sections/Section/ORIENTATION");
+            Assert.Equal(0, Number(orientation, "X"), 9);
+            Assert.Equal(1, Number(orientation, "Y"), 9);
+            Assert.Equal(0, Number(orientation, "Z"), 9);
+        }
+
+        [Fact]
+        public void OnlyTheSelectionIsExportedWhenThereIsOne()
+        {
+            Document document = SampleDocument.Create();
+            ElementIterator elements = document.Elements;
+            while (elements.MoveNext())
+            {
+                if (elements.Current is Floor)
+                    document.Selection.Elements.Insert(elements.Current as Floor);
+            }
+
+            new Exporter(new Application(document)).Start(FD.Version.FD900);
+
+            XmlDocument xml = TestEnvironment.LoadXml(env.ExportedFile);
+            Assert.Equal("Floors", xml.SelectSingleNode("/R2F_File/Slabs/Slab/CATEGORY").InnerText);
+            Assert.Equal(1, xml.SelectNodes("/R2F_File/*/*").Count);
+        }
+
+        [Fact]
+        public void SortCurvesPutsTheOuterContourFirst()
+        {
+            List<Curve> curves = new List<Curve>();
+            curves.AddRange(Square(4, 1));
+            curves.AddRange(Square(0, 10));
+
+            Assert.True(Contour.SortCurves(ref curves, true));
+
+            Assert.Equal(8, curves.Count);
+            Assert.Equal(10, curves[1].get_EndPoint(0).X);
+            Assert.Equal(5, curves[5].get_EndPoint(0).X);
+        }
+
+        private static Curve[] Square(double corner, double size)
+        {
+            XYZ a = new XYZ(corner, corner, 0);
+            XYZ b = new XYZ(corner + size, corner, 0);
+            XYZ c = new XYZ(corner + size, corner + size, 0);
+            XYZ d = new XYZ(corner, corner + size, 0);
+            return new Curve[] { new Line(a, b), new Line(b, c), new Line(c, d), new Line(d, a) };
+        }
+
+        [Fact]
+        public void FetcherGivesMaterialsWithTheirCategoryAndProfilesByFamilyAndType()
+        {
+            List<List<string>> items = new List<List<string>>();
+
+            new Fetcher(new Application(SampleDocument.Create())).GetMaterialAndProfiles(items);
+
+            Assert.Contains("1Concrete C30/37", items[0]);
+            Assert.Contains("2Steel S355", items[0]);
+            Assert.Equal(new string[] { "W-Wide Flange W12X26", "Concrete-Rectangular-Column 300 x 300mm" }, items[1].ToArray());
+        }
+
+        [Fact]
+        public void StartupOffersALaunchOnlyForTheInstalledFemDesign()
+        {
+            env.InstallFemDesign("9.0");
+            string current = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(env.Folder);
+            ControlledApplication application = new ControlledApplication();
+            try
+            {
+                Assert.Equal(IExternalApplication.Result.Succeeded, ((IExternalApplication)new FDMenu()).OnStartup(application));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(current);
+            }
+
+            MenuItem export = application.TopMenus[0].Items[0].Items[0];
+            Assert.Equal("PribeDex", application.TopMenus[0].Name);
+            Assert.Equal("Export to File", export.Items[0].Name);
+            Assert.Equal("Export to FEM-Design 9.0", export.Items[1].Name);
+            Assert.Equal(2, export.Items.Count);
+            Assert.Equal("PribeDex.R2F.C09.Command.R2FLaunch900Cmd", export.Items[1].ClassName);
+            Assert.Equal(1u, application.Toolbars[0].Items[1].ImageIndex);
+            // The icon strip is saved where the toolbar reads it.
+            Assert.True(File.Exists(application.Toolbars[0].Image));
+            File.Delete(application.Toolbars[0].Image);
+        }
+
+        [Fact]
+        public void TheC10AddInExportsTheSameModel()
+        {
+            Assert.True(new C10::PribeDex.R2F.C09.Exporter(new Application(SampleDocument.Create())).Start(FD.Version.FD900));
+
+            XmlDocument xml = TestEnvironment.LoadXml(env.ExportedFile);
+            Assert.Equal(4, xml.SelectNodes("/R2F_File/Slabs/Slab").Count);
+            Assert.Equal(2, xml.SelectNodes("/R2F_File/Sections/Section").Count);
+            Assert.Equal(2, xml.SelectNodes("/R2F_File/Supports/Support").Count);
+        }
+    }
+}
