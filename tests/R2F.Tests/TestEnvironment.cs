@@ -90,6 +90,39 @@ namespace PribeDex.R2F.Tests
         }
 
         /// <summary>
+        /// Answers the window of that title from a timer, as a user would, once it shows; a modal
+        /// window's own message loop runs the timer.
+        /// </summary>
+        public static void WhenShown(string title, Action<Form> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate(object sender, EventArgs e)
+            {
+                Form form = OpenForm(title);
+                if (null != form)
+                {
+                    timer.Stop();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        public static void Press(Control parent, string text)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is IButtonControl && control.Text == text)
+                {
+                    ((IButtonControl)control).PerformClick();
+                    return;
+                }
+                Press(control, text);
+            }
+        }
+
+        /// <summary>
         /// The texts of the nodes of the export's result tree: "N Errors" with its elements, then
         /// "N Warnings" with its.
         /// </summary>
