@@ -18,11 +18,14 @@ namespace Autodesk.Revit.Elements
         }
     }
 
-    public class WallType : Symbol
+    /// <summary>
+    /// A wall or floor type: its layers.
+    /// </summary>
+    public class HostObjAttributes : Symbol
     {
         private readonly CompoundStructure compoundStructure;
 
-        public WallType(string name, CompoundStructure compoundStructure)
+        public HostObjAttributes(string name, CompoundStructure compoundStructure)
             : base(name)
         {
             this.compoundStructure = compoundStructure;
@@ -34,19 +37,19 @@ namespace Autodesk.Revit.Elements
         }
     }
 
-    public class FloorType : Symbol
+    public class WallType : HostObjAttributes
     {
-        private readonly CompoundStructure compoundStructure;
-
-        public FloorType(string name, CompoundStructure compoundStructure)
-            : base(name)
+        public WallType(string name, CompoundStructure compoundStructure)
+            : base(name, compoundStructure)
         {
-            this.compoundStructure = compoundStructure;
         }
+    }
 
-        public CompoundStructure CompoundStructure
+    public class FloorType : HostObjAttributes
+    {
+        public FloorType(string name, CompoundStructure compoundStructure)
+            : base(name, compoundStructure)
         {
-            get { return compoundStructure; }
         }
     }
 

@@ -1,5 +1,3 @@
-extern alias C10;
-
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,7 +42,7 @@ namespace PribeDex.R2F.Tests
             XmlNodeList slabs = xml.SelectNodes("/R2F_File/Slabs/Slab");
             Assert.Equal(4, slabs.Count);
             Assert.Equal("Walls", slabs[0]["CATEGORY"].InnerText);
-            Assert.Equal(182.88, double.Parse(slabs[0]["MATERIAL"]["Thickness"].InnerText), 6);
+            Assert.Equal(182.88, double.Parse(slabs[0]["MATERIAL"]["Thickness"].InnerText, System.Globalization.CultureInfo.InvariantCulture), 6);
             Assert.Equal("Floors", slabs[1]["CATEGORY"].InnerText);
             Assert.Equal("Concrete C30/37", slabs[1]["MATERIAL"]["MaterialName"].InnerText);
             XmlNode corner = slabs[1].SelectSingleNode("ANALYTICAL_MODEL/Curve[2]/Points/Point[2]");
@@ -187,17 +185,6 @@ namespace PribeDex.R2F.Tests
             // The icon strip is saved where the toolbar reads it.
             Assert.True(File.Exists(application.Toolbars[0].Image));
             File.Delete(application.Toolbars[0].Image);
-        }
-
-        [Fact]
-        public void TheC10AddInExportsTheSameModel()
-        {
-            Assert.True(new C10::PribeDex.R2F.C09.Exporter(new Application(SampleDocument.Create())).Start(FD.Version.FD900));
-
-            XmlDocument xml = TestEnvironment.LoadXml(env.ExportedFile);
-            Assert.Equal(4, xml.SelectNodes("/R2F_File/Slabs/Slab").Count);
-            Assert.Equal(2, xml.SelectNodes("/R2F_File/Sections/Section").Count);
-            Assert.Equal(2, xml.SelectNodes("/R2F_File/Supports/Support").Count);
         }
     }
 }

@@ -19,20 +19,21 @@ namespace PribeDex.R2F.Tests
     public class CommandTests : IDisposable
     {
         private readonly TestEnvironment env = new TestEnvironment();
+        private readonly Document document = SampleDocument.Create();
 
         public void Dispose()
         {
             env.Dispose();
         }
 
-        private static IExternalCommand.Result Run(System.Reflection.Assembly addIn, string className)
+        private IExternalCommand.Result Run(System.Reflection.Assembly addIn, string className)
         {
             IExternalCommand command = (IExternalCommand)addIn.CreateInstance(className);
             string message = string.Empty;
-            return command.Execute(new ExternalCommandData(new Autodesk.Revit.Application(SampleDocument.Create())), ref message, new ElementSet());
+            return command.Execute(new ExternalCommandData(new Autodesk.Revit.Application(document)), ref message, new ElementSet());
         }
 
-        private static IExternalCommand.Result Run(string className)
+        private IExternalCommand.Result Run(string className)
         {
             return Run(typeof(FDMenu).Assembly, "PribeDex.R2F.C09.Command." + className);
         }
@@ -71,6 +72,11 @@ namespace PribeDex.R2F.Tests
             Form result = TestEnvironment.OpenForm("Export Result");
             Assert.Equal("8 / 9 Elements exported!", TestEnvironment.Find<Label>(result).Text);
             Assert.Equal("1 Errors", TestEnvironment.ResultTree()[0]);
+            TreeView tree = TestEnvironment.Find<TreeView>(result);
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            TestEnvironment.Press(result, "Show Element");
+            Assert.Equal("Generic - 200mm", document.ShownElements[0].Name);
+            Assert.Equal(5, document.ShownElements[0].Id.Value);
             TestEnvironment.Press(result, "Done");
             string log = TestEnvironment.WaitForFile(Path.Combine(installDir, "RevitImport.log"));
             Assert.Contains("RevitExport.r2f", log);
