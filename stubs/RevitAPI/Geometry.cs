@@ -147,13 +147,13 @@ namespace Autodesk.Revit.Geometry
     {
         private const int SEGMENTS = 16;
 
-        protected readonly XYZ center;
-        protected readonly XYZ xAxis;
-        protected readonly XYZ yAxis;
-        protected readonly double radiusX;
-        protected readonly double radiusY;
-        protected readonly double startAngle;
-        protected readonly double endAngle;
+        private readonly XYZ center;
+        private readonly XYZ xAxis;
+        private readonly XYZ yAxis;
+        private readonly double radiusX;
+        private readonly double radiusY;
+        private readonly double startAngle;
+        private readonly double endAngle;
 
         public Ellipse(XYZ center, double radiusX, double radiusY, XYZ xAxis, XYZ yAxis, double startAngle, double endAngle)
         {
@@ -186,7 +186,7 @@ namespace Autodesk.Revit.Geometry
             get { return xAxis.Cross(yAxis); }
         }
 
-        protected XYZ Evaluate(double angle)
+        private XYZ Evaluate(double angle)
         {
             return center + xAxis * (radiusX * Math.Cos(angle)) + yAxis * (radiusY * Math.Sin(angle));
         }
@@ -210,13 +210,11 @@ namespace Autodesk.Revit.Geometry
     public class Arc : Curve
     {
         private readonly Ellipse circle;
-        private readonly double radius;
         private readonly double sweep;
 
         public Arc(XYZ center, double radius, double startAngle, double endAngle, XYZ xAxis, XYZ yAxis)
         {
             circle = new Ellipse(center, radius, radius, xAxis, yAxis, startAngle, endAngle);
-            this.radius = radius;
             sweep = endAngle - startAngle;
         }
 
@@ -232,12 +230,12 @@ namespace Autodesk.Revit.Geometry
 
         public double Radius
         {
-            get { return radius; }
+            get { return circle.RadiusX; }
         }
 
         public double Length
         {
-            get { return Math.Abs(sweep) * radius; }
+            get { return Math.Abs(sweep) * circle.RadiusX; }
         }
 
         public override XYZ get_EndPoint(int index)
