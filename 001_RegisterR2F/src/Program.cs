@@ -24,7 +24,7 @@ namespace RegisterR2F
         {
             try
             {
-                var allUsers = true;
+                var install = true;
                 if (args.Length == 0) {
                     PostErrorMessage("Missing arguments!");
                     return FAILED;
@@ -33,9 +33,9 @@ namespace RegisterR2F
                 Program.Arguments arguments;
                 if (args.Length == 1)
                 {
-                    // With one argument, ClassName and Assembly are empty, so the manifest written
-                    // by Add names no assembly or class.
+                    // With one argument the add-in is uninstalled: its manifest is only removed.
                     arguments = new Program.Arguments(args[0]);
+                    install = false;
                 }
                 else if (args.Length == 3)
                 {
@@ -52,8 +52,8 @@ namespace RegisterR2F
                 // installed, and Add then reports that error.
                 Remove(arguments);
 
-                // allUsers is always true here, so the result is always that of Add.
-                return allUsers ? (Add(arguments) ? SUCCEEDED : FAILED) : SUCCEEDED;
+                // An install then writes the new manifest; an uninstall is done.
+                return install ? (Add(arguments) ? SUCCEEDED : FAILED) : SUCCEEDED;
            }
             catch (Exception exception) {
                 PostErrorMessage(exception.Message);

@@ -27,26 +27,35 @@ namespace PribeDex.R2F.Tests
             Directory.CreateDirectory(addins);
             try
             {
-                ProcessStartInfo start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RegisterR2F.exe"),
-                    "2999 PribeDex.R2F.C09.FDMenu /opt/r2f/PribeDex.R2F.C09.dll");
-                start.UseShellExecute = false;
-                start.RedirectStandardOutput = true;
-                Process process = Process.Start(start);
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
+                string output;
+                Assert.Equal(0, RunRegisterR2F("2999 PribeDex.R2F.C09.FDMenu /opt/r2f/PribeDex.R2F.C09.dll", out output));
 
                 string manifest = Path.Combine(addins, "PribeDex.R2F.addin");
-                Assert.Equal(0, process.ExitCode);
                 Assert.Equal(manifest, output.Trim());
                 XmlDocument xml = new XmlDocument();
                 xml.Load(manifest);
                 Assert.Equal("PribeDex.R2F.C09.FDMenu", xml.SelectSingleNode("/RevitAddIns/AddIn[@Type='Application']/FullClassName").InnerText);
                 Assert.Equal("/opt/r2f/PribeDex.R2F.C09.dll", xml.SelectSingleNode("/RevitAddIns/AddIn/Assembly").InnerText);
+
+                // The version alone uninstalls: the manifest is removed and none is written.
+                Assert.Equal(0, RunRegisterR2F("2999", out output));
+                Assert.False(File.Exists(manifest));
             }
             finally
             {
                 Directory.Delete(addins, true);
             }
+        }
+
+        private static int RunRegisterR2F(string arguments, out string output)
+        {
+            ProcessStartInfo start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RegisterR2F.exe"), arguments);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            Process process = Process.Start(start);
+            output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return process.ExitCode;
         }
 
         [Fact]
