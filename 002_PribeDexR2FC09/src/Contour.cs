@@ -47,22 +47,24 @@ namespace PribeDex.R2F.C09
             double Area = 0;
             foreach (Curve c in collection)
             {
-                if (c is Line)
-                {  // Calculate Area of Line .
+                if (c is Line || c is Arc || c is Ellipse)
+                {  // Calculate Area of Line, or of an arc's or ellipse's chord.
                     // Shoelace term for one edge, taken in the XY plane; summed over a closed
                     // chain it gives the signed area. For example, (0,0) to (2,0) gives 0, and
                     // (2,0) to (2,3) gives 3.
                     Area += (c.get_EndPoint(0).X * c.get_EndPoint(1).Y - c.get_EndPoint(1).X * c.get_EndPoint(0).Y) / 2;
                 }
-                else if (c is Arc)
+                // An arc or ellipse adds the area between its chord and itself, signed by the way
+                // it turns about Z, as the chain's winding signs the shoelace sum.
+                if (c is Arc)
                 {   // Calculate Area of Arc .
-                    Area += ArcArea(c as Arc);
+                    Area += Math.Sign((c as Arc).Normal.Z) * ArcArea(c as Arc);
                 }
                 else if (c is Ellipse)
                 {    // Calculate Area of Ellipse.
-                    Area += EllipseArea(c as Ellipse);
+                    Area += Math.Sign((c as Ellipse).Normal.Z) * EllipseArea(c as Ellipse);
                 }
-                else
+                else if (!(c is Line))
                 {		// Calculate Area of HermiteSpline .
                     // Any curve that is not a line, arc or ellipse is sampled through its
                     // tessellation.
@@ -96,6 +98,8 @@ namespace PribeDex.R2F.C09
                 if (epsilon < v.Length)
                 {
                     angle = Vector3.Angle(v, Vector3.UnitX);
+                    // The turn is by minus the edge's own direction, which lays the edge along X.
+                    if (0 < v.Y) angle = -angle;
                     // Setting i to Count ends the loop after the first usable edge.
                     i = collection.Count;  // escape loop
                 }
@@ -103,11 +107,15 @@ namespace PribeDex.R2F.C09
 
             if (angle == 999)
                 throw new Exception("Couldn't find arbitrary angle!");
+            // The normal of the plane of turned x and Z, which tells which way an arc turns in it.
+            XYZ planeNormal = new XYZ(-Math.Sin(angle), -Math.Cos(angle), 0);
 
             // Calculate Area based on arbitrary angle..
             foreach (Curve c in collection)
             {
-                if (c is Line)
+                // As in the horizontal case, an arc or ellipse adds its chord's term here and the
+                // area between chord and curve below.
+                if (c is Line || c is Arc || c is Ellipse)
                 {
                     double x1 = c.get_EndPoint(0).X;
                     double y1 = c.get_EndPoint(0).Y;
@@ -119,17 +127,15 @@ namespace PribeDex.R2F.C09
                     // the shoelace term uses that offset and Z.
                     Area += (x1 * c.get_EndPoint(1).Z - x2 * c.get_EndPoint(0).Z) / 2;
                 }
-                else if (c is Arc)
+                if (c is Arc)
                 {   // Calculate Area of Arc .
-                    // Arc and ellipse areas do not depend on the plane, so they are added the same
-                    // way as in the horizontal case.
-                    Area += ArcArea(c as Arc);
+                    Area += Math.Sign((c as Arc).Normal.DotProduct(planeNormal)) * ArcArea(c as Arc);
                 }
                 else if (c is Ellipse)
                 {  // Calculate Area of Ellipse.
-                    Area += EllipseArea(c as Ellipse);
+                    Area += Math.Sign((c as Ellipse).Normal.DotProduct(planeNormal)) * EllipseArea(c as Ellipse);
                 }
-                else
+                else if (!(c is Line))
                 {   // Calculate Area of HermiteSpline .
                     Area += CurveAreaV(c, angle);
                 }
@@ -161,7 +167,7 @@ namespace PribeDex.R2F.C09
             }
             else
             {
-                area = (radius * radius) / 2 * (angle * Math.Sin(angle));
+                area = (radius * radius) / 2 * (angle - Math.Sin(angle));
             }
 
             // An arc longer than half the circle takes the full circle's area minus the value
@@ -174,10 +180,12 @@ namespace PribeDex.R2F.C09
             return area;
         }
 
-        // Calculate EllipseArea .
+        // Calculate EllipseArea: the area between the elliptical arc and its chord, ab/2 (t - sin t)
+        // for a parameter sweep t; a whole ellipse (t = 2 pi) gives pi ab.
         double EllipseArea(Ellipse  ellipse)
         {
-            return Math.PI * ellipse.RadiusX * ellipse.RadiusY;
+            double sweep = ellipse.get_EndParameter(1) - ellipse.get_EndParameter(0);
+            return ellipse.RadiusX * ellipse.RadiusY / 2 * (sweep - Math.Sin(sweep));
         }
 
         // calculate curve horizontal area
@@ -186,11 +194,10 @@ namespace PribeDex.R2F.C09
             double Area = 0;
             XYZArray  xyzArray = curve.Tessellate();
 
-            // Only every fourth tessellation point is used, so points after the last multiple of
-            // four are dropped, and fewer than five points add nothing.
-            for ( int i = 4; i < xyzArray.Size; i += 4 )
+            // Each pair of neighbouring tessellation points adds its term, up to the curve's end.
+            for ( int i = 1; i < xyzArray.Size; i++ )
             {
-                Point p0; p0.X = xyzArray[i-4].X; p0.Y = xyzArray[i-4].Y; p0.Z = xyzArray[i-4].Z;
+                Point p0; p0.X = xyzArray[i-1].X; p0.Y = xyzArray[i-1].Y; p0.Z = xyzArray[i-1].Z;
                 Point p1; p1.X = xyzArray[i].X; p1.Y = xyzArray[i].Y;  p1.Z = xyzArray[i].Z;
 
                 // Calculate Area ..
@@ -206,17 +213,17 @@ namespace PribeDex.R2F.C09
             double Area = 0;
             XYZArray xyzArray = curve.Tessellate();
 
-            for (int i = 4; i < xyzArray.Size; i += 4)
+            for (int i = 1; i < xyzArray.Size; i++)
             {
-                double x0 = xyzArray[i - 4].X;
-                double y0 = xyzArray[i - 4].Y;
+                double x0 = xyzArray[i - 1].X;
+                double y0 = xyzArray[i - 1].Y;
                 Helper.RotatePoint2D(ref x0, ref y0, angle);
 
                 double x1 = xyzArray[i].X;
                 double y1 = xyzArray[i].Y;
                 Helper.RotatePoint2D(ref x1, ref y1, angle);
 
-                Area += (x0 * xyzArray[i].Z - x1 * xyzArray[i - 4].Z) / 2;
+                Area += (x0 * xyzArray[i].Z - x1 * xyzArray[i - 1].Z) / 2;
             }
             return Area;
         }
@@ -240,8 +247,8 @@ namespace PribeDex.R2F.C09
 
        /// <summary>
        /// Works out the area of every contour, then moves the largest one to index 0 and keeps the
-       /// order of the rest. Returns false if a vertical area cannot be found. Throws if the list
-       /// is empty.
+       /// order of the rest. Returns false, with the list unchanged, if a vertical area cannot be
+       /// found. Throws if the list is empty.
        /// </summary>
        public  static bool  FindLargestCountour(  ref List<Contour> contourArray, bool horizontal)
         {
@@ -343,15 +350,14 @@ namespace PribeDex.R2F.C09
                 collection.RemoveRange(0, lastIdx);
             } 
 
-            if (!FindLargestCountour(ref arrayContours, horizontal))
-                   return false;
+            bool found = FindLargestCountour(ref arrayContours, horizontal);
 
             // The input list is refilled with the largest contour's curves first, then the other
-            // contours in the order they were found.
+            // contours in the order they were found; with no largest one, all in the order found.
             foreach (Contour con in arrayContours)
                 collection.AddRange(con.collection);
 
-            return true;
+            return found;
         }
     }
 }

@@ -62,8 +62,6 @@ namespace PribeDex.R2F.C09
             
             // The message reads as processed / candidates. For example, "7 / 10 Elements
             // exported!" means three elements were skipped and have error reports.
-            // elementsProcessed is a field, so its value carries over between calls on the same
-            // Exporter.
             string message = elementsProcessed.ToString() + " / " +
                 elementsForExport.Count.ToString() + " Elements exported!";
 
@@ -128,6 +126,7 @@ namespace PribeDex.R2F.C09
             #endregion
 
             R2F_File writer = new R2F_File();
+            elementsProcessed = 0;
 
             // Each element is tested against every type check rather than an else-if chain. If an
             // element passes more than one type test, it is processed once per match and counted
@@ -217,20 +216,22 @@ namespace PribeDex.R2F.C09
         // Open a save dialog to set a filename
         private bool DisplaySaveDialog(out string fileName)
         {
-            SaveFileDialog saveDialog = new SaveFileDialog();
-            saveDialog.Filter = R2F_Filter;
-            string title = revitApp.ActiveDocument.Title;
-            // The ".rvt" suffix is stripped, case-insensitively, so the suggested name does not
-            // carry the model extension. For example, "Tower.RVT" becomes "Tower". The filter then
-            // supplies ".r2f".
-            if (title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase))
-                title = title.Substring(0, title.Length - 4);
-            saveDialog.FileName = title;
-            
-            if (DialogResult.OK == saveDialog.ShowDialog())
+            using (SaveFileDialog saveDialog = new SaveFileDialog())
             {
-                fileName = saveDialog.FileName;
-                return true;
+                saveDialog.Filter = R2F_Filter;
+                string title = revitApp.ActiveDocument.Title;
+                // The ".rvt" suffix is stripped, case-insensitively, so the suggested name does
+                // not carry the model extension. For example, "Tower.RVT" becomes "Tower". The
+                // filter then supplies ".r2f".
+                if (title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase))
+                    title = title.Substring(0, title.Length - 4);
+                saveDialog.FileName = title;
+
+                if (DialogResult.OK == saveDialog.ShowDialog())
+                {
+                    fileName = saveDialog.FileName;
+                    return true;
+                }
             }
             fileName = string.Empty;
             return false;
@@ -737,12 +738,14 @@ namespace PribeDex.R2F.C09
                 if (geomObj is Autodesk.Revit.Geometry.Solid)
                 {
                     Autodesk.Revit.Geometry.Solid solid = geomObj as Autodesk.Revit.Geometry.Solid;
-                    foreach (Autodesk.Revit.Geometry.PlanarFace item in solid.Faces)
+                    foreach (Autodesk.Revit.Geometry.Face face in solid.Faces)
                     {
                         // Planar face normals are unit length, so |Z| >= 1 selects faces that are
                         // horizontal to within floating point error. Only the first such face of
-                        // the first solid is used, because of the break statements below.
-                        if (1 <= Math.Abs(item.Normal.Z))
+                        // the first solid is used, because of the break statements below; faces
+                        // that are not planar are passed over.
+                        Autodesk.Revit.Geometry.PlanarFace item = face as Autodesk.Revit.Geometry.PlanarFace;
+                        if (null != item && 1 <= Math.Abs(item.Normal.Z))
                         {
                             Mesh mesh = item.Triangulate();
 
@@ -880,9 +883,10 @@ namespace PribeDex.R2F.C09
                 if (geomObj is Autodesk.Revit.Geometry.Solid)
                 {
                     Autodesk.Revit.Geometry.Solid solid = geomObj as Autodesk.Revit.Geometry.Solid;
-                    foreach (Autodesk.Revit.Geometry.PlanarFace item in solid.Faces)
+                    foreach (Autodesk.Revit.Geometry.Face face in solid.Faces)
                     {
-                        if (1 <= Math.Abs(item.Normal.Z))
+                        Autodesk.Revit.Geometry.PlanarFace item = face as Autodesk.Revit.Geometry.PlanarFace;
+                        if (null != item && 1 <= Math.Abs(item.Normal.Z))
                         {
                             Mesh mesh = item.Triangulate();
 

@@ -164,9 +164,9 @@ namespace  PribeDex.R2F.C09
                             Material m = fi.Category.Material;
                             materialNum = m.get_Parameter(Autodesk.Revit.Parameters.BuiltInParameter.STRUCTURAL_MATERIAL_PARAM).AsInteger();
                             materialCode = m.Name;
-                            // Unlike the layer reader, this adds the key even when it is already
-                            // in the list, so duplicates are possible.
-                            result.Add(materialNum.ToString() + materialCode);
+                            // As in the layer reader, a key already in the list is not added again.
+                            if (!result.Contains(materialNum.ToString() + materialCode))
+                                result.Add(materialNum.ToString() + materialCode);
                             return;
                         }
                     }
@@ -175,7 +175,8 @@ namespace  PribeDex.R2F.C09
                         Material m = fi.Document.Settings.Materials[elemId];
                         materialNum = m.get_Parameter(Autodesk.Revit.Parameters.BuiltInParameter.STRUCTURAL_MATERIAL_PARAM).AsInteger();
                         materialCode = m.Name;
-                        result.Add(materialNum.ToString() + materialCode);
+                        if (!result.Contains(materialNum.ToString() + materialCode))
+                            result.Add(materialNum.ToString() + materialCode);
                     }
                 }
             }

@@ -48,8 +48,8 @@ namespace PribeDex.R2F.C09
 
             foreach (ReportResult rr in errorList)
             {
-                // Child nodes are keyed by the element id text; the select handler matches on this
-                // key to find the result again.
+                // Child nodes are keyed by the element id text and follow the list's order; the
+                // select handler finds the result again by the node's index.
                 treeView1.Nodes[ERRORS].Nodes.Add( rr.ElementId.ToString(), rr.ElementId.ToString() + ": " + rr.Category);
             }
 
@@ -90,13 +90,13 @@ namespace PribeDex.R2F.C09
             
             this.btnShow.Enabled = true;
 
-            // The parent's name decides which list is searched. If the same element id is in one
-            // list twice, the first entry is shown.
+            // The parent's name decides which list is searched, and the node's index which entry,
+            // so an element with two reports shows each of them.
             if (ERRORS == e.Node.Parent.Name)
             {
                 foreach (ReportResult rr in errorList)
                 {
-                    if( rr.ElementId.ToString() == e.Node.Name)
+                    if( errorList.IndexOf(rr) == e.Node.Index)
                     {
                         this.tbElementId.Text = rr.ElementId.ToString();
                         this.tbCategory.Text = rr.Category;
@@ -110,7 +110,7 @@ namespace PribeDex.R2F.C09
             {
                 foreach (ReportResult rr in warningList)
                 {
-                    if (rr.ElementId.ToString() == e.Node.Name)
+                    if (warningList.IndexOf(rr) == e.Node.Index)
                     {
                         this.tbElementId.Text = rr.ElementId.ToString();
                         this.tbCategory.Text = rr.Category;

@@ -80,7 +80,7 @@ namespace PribeDex.R2F.C10
             }
             else
             {
-                area = (r * r) / 2.0 * (angle * Math.Sin(angle));
+                area = (r * r) / 2.0 * (angle - Math.Sin(angle));
             }
 
             // Example: for r = 1 and a 3/4 arc, the full disc is pi and the smaller piece is
@@ -94,26 +94,30 @@ namespace PribeDex.R2F.C10
 
         }
 
+        /// <summary>
+        /// Area between the elliptical arc and its chord, ab/2 (t - sin t) for a parameter sweep t;
+        /// a whole ellipse (t = 2 pi) gives pi ab.
+        /// </summary>
         private double EllipseArea(Ellipse ellipse)
         {
-            return Math.PI * ellipse.RadiusX * ellipse.RadiusY;
+            double sweep = ellipse.get_EndParameter(1) - ellipse.get_EndParameter(0);
+            return ellipse.RadiusX * ellipse.RadiusY / 2 * (sweep - Math.Sin(sweep));
         }
 
         /// <summary>
-        /// Shoelace sum over tessellated points in the XY plane, taking every fourth point to thin
-        /// the polyline.
+        /// Shoelace sum over neighbouring tessellated points in the XY plane, up to the curve's
+        /// end.
         /// </summary>
         private double CurveAreaH(Curve curve)
         {
             double area = 0.0;
             XYZArray array = curve.Tessellate();
-            // Fewer than five tessellated points give no pair, so the result is 0.
-            for (int i = 4; i < array.Size; i += 4)
+            for (int i = 1; i < array.Size; i++)
             {
                 Point p1;
-                p1.X = array[i - 4].X;
-                p1.Y = array[i - 4].Y;
-                p1.Z = array[i - 4].Z;
+                p1.X = array[i - 1].X;
+                p1.Y = array[i - 1].Y;
+                p1.Z = array[i - 1].Z;
                 Point p2;
                 p2.X = array[i].X;
                 p2.Y = array[i].Y;
@@ -133,17 +137,17 @@ namespace PribeDex.R2F.C10
 
             double area = 0.0;
             XYZArray array = curve.Tessellate();
-            for (int i = 4; i < array.Size; i += 4)
+            for (int i = 1; i < array.Size; i++)
             {
-                double x1 = array[i - 4].X;
-                double y1 = array[i - 4].Y;
+                double x1 = array[i - 1].X;
+                double y1 = array[i - 1].Y;
                 Helper.RotatePoint2D(ref x1, ref y1, angle);
 
                 double x2 = array[i].X;
                 double y2 = array[i].Y;
                 Helper.RotatePoint2D(ref x2, ref y2, angle);
 
-                area += (x1 * array[i].Z - x2 * array[i - 4].Z) / 2;
+                area += (x1 * array[i].Z - x2 * array[i - 1].Z) / 2;
             }
             
             return area;
@@ -154,8 +158,10 @@ namespace PribeDex.R2F.C10
         public void AddCurve(Curve c) { collection.Add(c); }
 
         /// <summary>
-        /// Shoelace formula in plan: each line adds (x0*y1 - x1*y0)/2. The signed total only
-        /// becomes an area once the absolute value is taken at the end.
+        /// Shoelace formula in plan: each line, and the chord of each arc or ellipse, adds
+        /// (x0*y1 - x1*y0)/2; an arc or ellipse then adds the area between chord and curve, signed
+        /// by the way it turns about Z. The signed total only becomes an area once the absolute
+        /// value is taken at the end.
         /// </summary>
         public double CalculateHorizontalArea()
         {
@@ -164,19 +170,19 @@ namespace PribeDex.R2F.C10
             foreach(Curve c in collection)
             {
 
-                if (c is Line)
+                if (c is Line || c is Arc || c is Ellipse)
                 {
                     area += (c.get_EndPoint(0).X * c.get_EndPoint(1).Y - c.get_EndPoint(1).X * c.get_EndPoint(0).Y) / 2;
                 }
-                else if (c is Arc)
+                if (c is Arc)
                 {
-                    area += ArcArea(c as Arc);
+                    area += Math.Sign((c as Arc).Normal.Z) * ArcArea(c as Arc);
                 }
                 else if (c is Ellipse)
                 {
-                    area += EllipseArea(c as Ellipse);
+                    area += Math.Sign((c as Ellipse).Normal.Z) * EllipseArea(c as Ellipse);
                 }
-                else
+                else if (!(c is Line))
                 {
                     area += CurveAreaH(c);
                 }
@@ -206,6 +212,11 @@ namespace PribeDex.R2F.C10
                 if ((double)(1e-9) < (v.Length))
                 {
                     angle = Vector3.Angle(v, Vector3.UnitX);
+                    // The turn is by minus the curve's own direction, which lays it along X.
+                    if (0 < v.Y)
+                    {
+                        angle = -angle;
+                    }
                     i = collection.Count;
                 }
             }
@@ -216,12 +227,16 @@ namespace PribeDex.R2F.C10
             {
                 throw new Exception("Couldn't find arbitrary angle!");
             }
+            // The normal of the plane of turned x and Z, which tells which way an arc turns in it.
+            XYZ planeNormal = new XYZ(-Math.Sin(angle), -Math.Cos(angle), 0);
 
             double area = 0.0;
             double x1, y1, x2, y2;
             foreach (Curve c in collection)
             {
-                if( c is Line)
+                // As in plan, an arc or ellipse adds its chord's term, then the area between chord
+                // and curve.
+                if( c is Line || c is Arc || c is Ellipse)
                 {
                     x1 = c.get_EndPoint(0).X;
                     y1 = c.get_EndPoint(0).Y;
@@ -233,15 +248,15 @@ namespace PribeDex.R2F.C10
                     // wall's own x-Z plane.
                     area += (x1 * c.get_EndPoint(1).Z - x2 * c.get_EndPoint(0).Z) / 2;
                 }                
-                else if (c is Arc)
+                if (c is Arc)
                 {
-                    area += ArcArea(c as Arc);
+                    area += Math.Sign((c as Arc).Normal.DotProduct(planeNormal)) * ArcArea(c as Arc);
                 }
                 else if (c is Ellipse)
                 {
-                    area += EllipseArea(c as Ellipse);
+                    area += Math.Sign((c as Ellipse).Normal.DotProduct(planeNormal)) * EllipseArea(c as Ellipse);
                 }
-                else
+                else if (!(c is Line))
                 {
                     area += CurveAreaV(c, angle);
                 }
@@ -254,7 +269,8 @@ namespace PribeDex.R2F.C10
 
         /// <summary>
         /// Computes every contour's area, moves the largest to index 0 and keeps the rest in their
-        /// order. Returns false if any vertical area fails. An empty list throws.
+        /// order. Returns false, with the list unchanged, if any vertical area fails. An empty list
+        /// throws.
         /// </summary>
         public static bool FindLargestCountour(ref List<Contour> contourArray, bool horizontal)
         {
@@ -372,18 +388,16 @@ namespace PribeDex.R2F.C10
                 collection.RemoveRange(0, k);
             }            
 
-            if (!FindLargestCountour(ref contourArray, horizontal))
-            {
-                return false;
-            }
+            bool found = FindLargestCountour(ref contourArray, horizontal);
 
             foreach (Contour c in contourArray)
             {
-                // The input list is refilled in the sorted contour order.
+                // The input list is refilled in the sorted contour order, or, when no largest
+                // contour is found, in the order found.
                 collection.AddRange(c.collection);
             }
 
-            return true;
+            return found;
         }
     }
 }

@@ -186,6 +186,14 @@ namespace Autodesk.Revit.Geometry
             get { return xAxis.Cross(yAxis); }
         }
 
+        /// <summary>
+        /// The parameter, an angle, at the start (0) or end (1).
+        /// </summary>
+        public double get_EndParameter(int index)
+        {
+            return 0 == index ? startAngle : endAngle;
+        }
+
         private XYZ Evaluate(double angle)
         {
             return center + xAxis * (radiusX * Math.Cos(angle)) + yAxis * (radiusY * Math.Sin(angle));

@@ -1,3 +1,5 @@
+extern alias C10;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -107,6 +109,38 @@ namespace PribeDex.R2F.Tests
         }
 
         [Fact]
+        public void AContinuousFootingTakesItsHorizontalFacePastCurvedOnes()
+        {
+            Document document = SampleDocument.Create();
+            ElementIterator elements = document.Elements;
+            while (elements.MoveNext())
+            {
+                ContFooting footing = elements.Current as ContFooting;
+                if (null == footing)
+                    continue;
+                Solid solid = new Solid();
+                solid.Faces.Append(new CurvedFace());
+                foreach (GeometryObject sampled in footing.get_Geometry(new Options()).Objects)
+                {
+                    foreach (Face face in ((Solid)sampled).Faces)
+                        solid.Faces.Append(face);
+                }
+                Autodesk.Revit.Geometry.Element geometry = new Autodesk.Revit.Geometry.Element();
+                geometry.Objects.Append(solid);
+                footing.SetGeometry(geometry);
+            }
+
+            new Exporter(new Application(document)).Start(FD.Version.FD900);
+
+            Assert.Equal(4, TestEnvironment.LoadXml(env.ExportedFile).SelectNodes("/R2F_File/Slabs/Slab").Count);
+            Assert.Equal(new string[] { "1 Errors", "5: Walls", "0 Warnings" }, TestEnvironment.ResultTree().ToArray());
+        }
+
+        private class CurvedFace : Face
+        {
+        }
+
+        [Fact]
         public void OnlyTheSelectionIsExportedWhenThereIsOne()
         {
             Document document = SampleDocument.Create();
@@ -138,6 +172,75 @@ namespace PribeDex.R2F.Tests
             Assert.Equal(5, curves[5].get_EndPoint(0).X);
         }
 
+        [Fact]
+        public void ContourAreasCountArcsEllipsesAndCurveEndsWithTheirWinding()
+        {
+            AssertContourAreas(delegate(List<Curve> curves, bool horizontal)
+            {
+                Contour contour = new Contour(ref curves);
+                return horizontal ? contour.CalculateHorizontalArea() : contour.CalculateVerticalArea();
+            });
+            AssertContourAreas(delegate(List<Curve> curves, bool horizontal)
+            {
+                C10::PribeDex.R2F.C10.Contour contour = new C10::PribeDex.R2F.C10.Contour(ref curves);
+                return horizontal ? contour.CalculateHorizontalArea() : contour.CalculateVerticalArea();
+            });
+        }
+
+        private static void AssertContourAreas(Func<List<Curve>, bool, double> area)
+        {
+            XYZ x = new XYZ(1, 0, 0);
+            XYZ y = new XYZ(0, 1, 0);
+            // A quarter disc of radius 2 whose arc turns counterclockwise.
+            Assert.Equal(Math.PI, area(new List<Curve> { new Line(new XYZ(1, 1, 0), new XYZ(3, 1, 0)),
+                new Arc(new XYZ(1, 1, 0), 2, 0, Math.PI / 2, x, y), new Line(new XYZ(1, 3, 0), new XYZ(1, 1, 0)) }, true), 9);
+            // A 2 by 2 square less a quarter disc that a clockwise arc bites off, in plan and in a
+            // vertical plane at 45 degrees.
+            Assert.Equal(4 - Math.PI / 4, area(Bite(x, y), true), 9);
+            Assert.Equal(4 - Math.PI / 4, area(Bite(new XYZ(Math.Sqrt(0.5), Math.Sqrt(0.5), 0), new XYZ(0, 0, 1)), false), 9);
+            // Half of an ellipse with radii 2 and 1.
+            Assert.Equal(Math.PI, area(new List<Curve> { new Line(new XYZ(-2, 0, 0), new XYZ(2, 0, 0)),
+                new Ellipse(new XYZ(0, 0, 0), 2, 1, x, y, 0, Math.PI) }, true), 9);
+            // A 2 by 2 square, two of its sides one free-form curve of three points.
+            Assert.Equal(4, area(new List<Curve> { new Line(new XYZ(0, 0, 0), new XYZ(2, 0, 0)),
+                new FreeformCurve(new XYZ(2, 0, 0), new XYZ(2, 2, 0), new XYZ(0, 2, 0)), new Line(new XYZ(0, 2, 0), new XYZ(0, 0, 0)) }, true), 9);
+        }
+
+        /// <summary>
+        /// The square of corners (0, 0) and (2, 2) less the quarter disc of radius 1 about (2, 2),
+        /// in the plane of the unit vectors u and v.
+        /// </summary>
+        private static List<Curve> Bite(XYZ u, XYZ v)
+        {
+            Func<double, double, XYZ> at = delegate(double a, double b) { return u * a + v * b; };
+            return new List<Curve> { new Line(at(0, 0), at(2, 0)), new Line(at(2, 0), at(2, 1)),
+                new Arc(at(2, 2), 1, Math.PI / 2, Math.PI, u, v * -1), new Line(at(1, 2), at(0, 2)), new Line(at(0, 2), at(0, 0)) };
+        }
+
+        /// <summary>
+        /// A curve that is no line, arc or ellipse, such as a spline, given by its tessellation.
+        /// </summary>
+        private class FreeformCurve : Curve
+        {
+            private readonly XYZArray points = new XYZArray();
+
+            public FreeformCurve(params XYZ[] through)
+            {
+                foreach (XYZ point in through)
+                    points.Append(point);
+            }
+
+            public override XYZ get_EndPoint(int index)
+            {
+                return points[0 == index ? 0 : points.Size - 1];
+            }
+
+            public override XYZArray Tessellate()
+            {
+                return points;
+            }
+        }
+
         private static Curve[] Square(double corner, double size)
         {
             XYZ a = new XYZ(corner, corner, 0);
@@ -154,8 +257,8 @@ namespace PribeDex.R2F.Tests
 
             new Fetcher(new Application(SampleDocument.Create())).GetMaterialAndProfiles(items);
 
-            Assert.Contains("1Concrete C30/37", items[0]);
-            Assert.Contains("2Steel S355", items[0]);
+            // Walls, floor, column and footing share the concrete, which is listed once.
+            Assert.Equal(new string[] { "1Concrete C30/37", "2Steel S355" }, items[0].ToArray());
             Assert.Equal(new string[] { "W-Wide Flange W12X26", "Concrete-Rectangular-Column 300 x 300mm" }, items[1].ToArray());
         }
 

@@ -130,6 +130,22 @@ namespace PribeDex.R2F.Tests
         }
 
         [Fact]
+        public void ClosingTheVersionChoiceCancelsTheMapping()
+        {
+            env.InstallFemDesign("8.0");
+            env.InstallFemDesign("9.0");
+            Timer mapping = null;
+            TestEnvironment.WhenShown("", delegate(Form versions)
+            {
+                mapping = TestEnvironment.WhenShown("Revit to FEM-Design: Material and Profile Mapping", delegate(Form dialog) { TestEnvironment.Press(dialog, "Done"); });
+                versions.Close();
+            });
+
+            Assert.Equal(IExternalCommand.Result.Cancelled, Run("FDMappingCmd"));
+            mapping.Stop();
+        }
+
+        [Fact]
         public void SettingsSavedWithOkDecideWhatIsExported()
         {
             TestEnvironment.WhenShown("Export Settings", delegate(Form dialog)

@@ -91,9 +91,9 @@ namespace PribeDex.R2F.Tests
 
         /// <summary>
         /// Answers the window of that title from a timer, as a user would, once it shows; a modal
-        /// window's own message loop runs the timer.
+        /// window's own message loop runs the timer. Stopping the timer it returns stops waiting.
         /// </summary>
-        public static void WhenShown(string title, Action<Form> answer)
+        public static Timer WhenShown(string title, Action<Form> answer)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -107,6 +107,7 @@ namespace PribeDex.R2F.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         public static void Press(Control parent, string text)

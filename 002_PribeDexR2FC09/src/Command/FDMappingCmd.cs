@@ -22,9 +22,9 @@ namespace PribeDex.R2F.C09.Command
                 PribeDex.R2F.Common.FD.IsVersionInstalled(PribeDex.R2F.Common.FD.Version.FD900))
             {
                 ChooseVersionDlg dlg = new ChooseVersionDlg();
-                // The dialog result is not checked, so closing the dialog still uses whatever
-                // dlg.Version holds.
-                dlg.ShowDialog();
+                // Closing the dialog without choosing a version cancels the command.
+                if (DialogResult.OK != dlg.ShowDialog())
+                    return Autodesk.Revit.IExternalCommand.Result.Cancelled;
                 version = dlg.Version; 
             }
             else if (PribeDex.R2F.Common.FD.IsVersionInstalled(PribeDex.R2F.Common.FD.Version.FD900))
@@ -37,7 +37,8 @@ namespace PribeDex.R2F.C09.Command
             FDMappingDlg mappingDlg = new FDMappingDlg(fetcher.GetMaterialAndProfiles, version);
             mappingDlg.ShowDialog();
 
-            // Succeeded is returned however the mapping dialog was closed.
+            // Once the version is known, Succeeded is returned however the mapping dialog was
+            // closed.
             return Autodesk.Revit.IExternalCommand.Result.Succeeded;
         }
 

@@ -31,7 +31,11 @@ namespace PribeDex.R2F.C10.Command
             if (FD.IsVersionInstalled(FD.Version.FD800) && FD.IsVersionInstalled(FD.Version.FD900))
             {
                 ChooseVersionDlg versionDialog = new ChooseVersionDlg();
-                versionDialog.ShowDialog();
+                // Closing the dialog without choosing a version cancels the command.
+                if (versionDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return IExternalCommand.Result.Cancelled;
+                }
                 ver = versionDialog.Version;
             }
             else
@@ -47,7 +51,7 @@ namespace PribeDex.R2F.C10.Command
             FDMappingDlg mappingDlg = new FDMappingDlg( new Action<List<List<string>>>(fetcher.GetMaterialAndProfiles), ver);
             mappingDlg.ShowDialog();
 
-            // Always reports success, however the dialog was closed.
+            // Once the version is known, reports success however the dialog was closed.
             return IExternalCommand.Result.Succeeded;
         }
 

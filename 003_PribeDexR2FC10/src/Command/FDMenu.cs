@@ -79,7 +79,7 @@ namespace PribeDex.R2F.C10.Command
 
             string helpButton = "Help";
             PulldownButton helpPulldown = panel.AddPulldownButton(helpButton, helpButton);
-            helpPulldown.ToolTip = FD_BUTTON_TOOLTIP;
+            helpPulldown.ToolTip = helpButton;
 
             button = panel.AddToPulldown(helpButton, AboutCmd.Text, assemblyPath, AboutCmd.ClassName);
             button.ToolTip = AboutCmd.ToolTip;
@@ -104,6 +104,8 @@ namespace PribeDex.R2F.C10.Command
             {
                 MemoryStream stream = new MemoryStream();
                 bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                // Saving leaves the position at the end; the image is read from the start.
+                stream.Position = 0;
                 BitmapImage image = new BitmapImage();
                 image.BeginInit();
                 // The stream is left open because the BitmapImage reads it only when EndInit runs.

@@ -8,7 +8,8 @@ namespace PribeDex.R2F.Common.Mapping {
       get { return version; }
     }
     /// <summary>
-    /// This keeps its default value if the dialog is closed without pressing either button.
+    /// This keeps its default value if the dialog is closed without pressing either button; then
+    /// the dialog's result is not OK.
     /// </summary>
     private FD.Version version;
     
@@ -18,12 +19,12 @@ namespace PribeDex.R2F.Common.Mapping {
 
     private void btn80_Click(object sender, EventArgs e) {
       version = FD.Version.FD800;
-      Close();
+      DialogResult = DialogResult.OK;
     }
 
     private void btn90_Click(object sender, EventArgs e) {
       version = FD.Version.FD900;
-      Close();
+      DialogResult = DialogResult.OK;
     }
   }
 }
