@@ -77,8 +77,9 @@ namespace PribeDex.R2F.C12
         /// <param name="fileName">The file path to create the r2f file</param>
         private void ExportElements(string fileName)
         {
-            // The counters are never reset here, so the totals in the result message accumulate
-            // over every Start call made on the same Exporter instance.
+            // The counters restart here, so the result message counts this export alone.
+            elementsExported = 0;
+            elementsProcessed = 0;
             Writer.R2F writer = new Writer.R2F();
             ExportElements getEls = new ExportElements(revitApp);
             // All reads run inside one transaction, which is committed before the file is written.
@@ -139,16 +140,20 @@ namespace PribeDex.R2F.C12
         /// <returns>true if succeded; otherwise false</returns>
         private bool DisplaySaveDialog(out string fileName)
         {
-            System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog();
-            fileDialog.Filter = R2F_Filter;
-            // The last four characters of the document title are dropped to suggest a file name.
-            // For example, "Tower.rvt" becomes "Tower". This needs a title at least four
-            // characters long.
-            fileDialog.FileName = revitApp.ActiveUIDocument.Document.Title.Substring(0, revitApp.ActiveUIDocument.Document.Title.Length - 4);
-            if (System.Windows.Forms.DialogResult.OK == fileDialog.ShowDialog())
+            using (System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog())
             {
-                fileName = fileDialog.FileName;
-                return true;
+                fileDialog.Filter = R2F_Filter;
+                // A ".rvt" ending of the document title is dropped to suggest a file name. For
+                // example, "Tower.rvt" becomes "Tower"; a title without it is used whole.
+                string title = revitApp.ActiveUIDocument.Document.Title;
+                if (title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase))
+                    title = title.Substring(0, title.Length - 4);
+                fileDialog.FileName = title;
+                if (System.Windows.Forms.DialogResult.OK == fileDialog.ShowDialog())
+                {
+                    fileName = fileDialog.FileName;
+                    return true;
+                }
             }
             fileName = string.Empty;
             return false;
@@ -818,11 +823,12 @@ namespace PribeDex.R2F.C12
                 if (geomObj is Solid)
                 {
                     Solid solid = geomObj as Solid;
-                    foreach (PlanarFace pFace in solid.Faces)
+                    foreach (Face face in solid.Faces)
                     {
                         // |Normal.Z| >= 1 only matches faces that are exactly horizontal, top or
-                        // bottom. Any sloped face is skipped.
-                        if (Math.Abs(pFace.Normal.Z) >= 1)
+                        // bottom. Any sloped or curved face is skipped.
+                        PlanarFace pFace = face as PlanarFace;
+                        if (null != pFace && Math.Abs(pFace.Normal.Z) >= 1)
                         {
                             Mesh m = pFace.Triangulate();
 
@@ -925,9 +931,10 @@ namespace PribeDex.R2F.C12
                     if (geomObj is Solid)
                     {
                         Solid solid = geomObj as Solid;
-                        foreach (PlanarFace pFace in solid.Faces)
+                        foreach (Face face in solid.Faces)
                         {
-                            if (Math.Abs(pFace.Normal.Z) >= 1)
+                            PlanarFace pFace = face as PlanarFace;
+                            if (null != pFace && Math.Abs(pFace.Normal.Z) >= 1)
                             {
                                 Mesh m = pFace.Triangulate();                                
                                 double angle = (isolatedFooting.Location as Autodesk.Revit.DB.LocationPoint).Rotation;
@@ -986,7 +993,7 @@ namespace PribeDex.R2F.C12
         public static void ListReleaseData(AnalyticalModel fi, out SupportState StartRelease, out SupportState EndRelease)
         {
             // The release data is chosen by the analytical model's own category. Columns read the
-            // column release parameters, and walls read the beam-named ones.
+            // column release parameters, and beams (structural framing) the beam ones.
             BuiltInCategory cat = (BuiltInCategory)fi.Category.Id.IntegerValue;
             if (BuiltInCategory.OST_Columns == cat || BuiltInCategory.OST_StructuralColumns == cat)
             {
@@ -1009,7 +1016,7 @@ namespace PribeDex.R2F.C12
                 EndRelease = new SupportState(new PribeDex.R2F.Writer.Point(RXend, RYend, RZend), new PribeDex.R2F.Writer.Point(MXend, MYend, MZend));
                 return;
             }
-            else if (BuiltInCategory.OST_Walls == cat)
+            else if (BuiltInCategory.OST_StructuralFraming == cat)
             {
                 int RXstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_X).AsInteger();
                 int RYstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Y).AsInteger();
@@ -1028,7 +1035,7 @@ namespace PribeDex.R2F.C12
                 EndRelease = new SupportState(new PribeDex.R2F.Writer.Point(RXend, RYend, RZend), new PribeDex.R2F.Writer.Point(MXend, MYend, MZend));
                 return;
             }
-            // For any other category, such as beams, both ends get a default SupportState.
+            // For any other category both ends get a default SupportState.
             StartRelease = new SupportState();
             EndRelease = new SupportState();            
         }

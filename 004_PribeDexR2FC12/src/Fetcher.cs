@@ -123,7 +123,8 @@ namespace PribeDex.R2F.C12
         {
             foreach (var csl in cslArray)
             {
-                if (null != csl.MaterialId)
+                // A layer without a material has the invalid id -1.
+                if (-1 != csl.MaterialId.IntegerValue)
                 {
                     Element e = document.GetElement(csl.MaterialId);
                     int id = e.get_Parameter(BuiltInParameter.STRUCTURAL_ASSET).AsInteger();
@@ -136,8 +137,8 @@ namespace PribeDex.R2F.C12
         }
         /// <summary>
         /// Only the first parameter of material type is used. A value of -1 falls back to the
-        /// category material, if there is one. Unlike the layer overload, this one adds without
-        /// checking for duplicates.
+        /// category material, if there is one. As in the layer overload, entries already in result
+        /// are skipped.
         /// </summary>
         void GetMaterial(FamilyInstance fi, ref List<string> result)
         {
@@ -163,7 +164,8 @@ namespace PribeDex.R2F.C12
                         var material = fi.Category.Material;
                         id = material.get_Parameter(BuiltInParameter.STRUCTURAL_ASSET).AsInteger();
                         name = material.Name;
-                        result.Add(id.ToString() + name);
+                        if (!result.Contains(id.ToString() + name))
+                            result.Add(id.ToString() + name);
                         return;
                     }
                 }
@@ -172,7 +174,8 @@ namespace PribeDex.R2F.C12
                     var material = fi.Document.Settings.Materials[materialId];
                     id = material.get_Parameter(BuiltInParameter.STRUCTURAL_ASSET).AsInteger();
                     name = material.Name;
-                    result.Add(id.ToString() + name);
+                    if (!result.Contains(id.ToString() + name))
+                        result.Add(id.ToString() + name);
                 }
             }
         }
