@@ -216,23 +216,23 @@ namespace PribeDex.R2F.C09
         // Open a save dialog to set a filename
         private bool DisplaySaveDialog(out string fileName)
         {
-            using (SaveFileDialog saveDialog = new SaveFileDialog())
+            SaveFileDialog saveDialog = new SaveFileDialog();
+            saveDialog.Filter = R2F_Filter;
+            string title = revitApp.ActiveDocument.Title;
+            // The ".rvt" suffix is stripped, case-insensitively, so the suggested name does not
+            // carry the model extension. For example, "Tower.RVT" becomes "Tower". The filter then
+            // supplies ".r2f".
+            if (title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase))
+                title = title.Substring(0, title.Length - 4);
+            saveDialog.FileName = title;
+            
+            if (DialogResult.OK == saveDialog.ShowDialog())
             {
-                saveDialog.Filter = R2F_Filter;
-                string title = revitApp.ActiveDocument.Title;
-                // The ".rvt" suffix is stripped, case-insensitively, so the suggested name does
-                // not carry the model extension. For example, "Tower.RVT" becomes "Tower". The
-                // filter then supplies ".r2f".
-                if (title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase))
-                    title = title.Substring(0, title.Length - 4);
-                saveDialog.FileName = title;
-
-                if (DialogResult.OK == saveDialog.ShowDialog())
-                {
-                    fileName = saveDialog.FileName;
-                    return true;
-                }
+                fileName = saveDialog.FileName;
+                saveDialog.Dispose();
+                return true;
             }
+            saveDialog.Dispose();
             fileName = string.Empty;
             return false;
         }

@@ -140,21 +140,19 @@ namespace PribeDex.R2F.C12
         /// <returns>true if succeded; otherwise false</returns>
         private bool DisplaySaveDialog(out string fileName)
         {
-            using (System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog())
+            System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog();
+            fileDialog.Filter = R2F_Filter;
+            // A ".rvt" ending of the document title is dropped to suggest a file name. For
+            // example, "Tower.rvt" becomes "Tower"; a title without it is used whole.
+            string title = revitApp.ActiveUIDocument.Document.Title;
+            fileDialog.FileName = title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase) ? title.Substring(0, title.Length - 4) : title;
+            if (System.Windows.Forms.DialogResult.OK == fileDialog.ShowDialog())
             {
-                fileDialog.Filter = R2F_Filter;
-                // A ".rvt" ending of the document title is dropped to suggest a file name. For
-                // example, "Tower.rvt" becomes "Tower"; a title without it is used whole.
-                string title = revitApp.ActiveUIDocument.Document.Title;
-                if (title.EndsWith(".rvt", StringComparison.OrdinalIgnoreCase))
-                    title = title.Substring(0, title.Length - 4);
-                fileDialog.FileName = title;
-                if (System.Windows.Forms.DialogResult.OK == fileDialog.ShowDialog())
-                {
-                    fileName = fileDialog.FileName;
-                    return true;
-                }
+                fileName = fileDialog.FileName;
+                fileDialog.Dispose();
+                return true;
             }
+            fileDialog.Dispose();
             fileName = string.Empty;
             return false;
         }
