@@ -58,10 +58,10 @@ namespace PribeDex.R2F.Common {
       try {
         Directory.CreateDirectory(FILE_PATH);
         // Save and Load must both use Unicode (UTF-16), or the saved file cannot be read back.
-        TextWriter writer = new StreamWriter(FULL_FILE_PATH, false, System.Text.Encoding.Unicode);
-        XmlSerializer xmlSer = new XmlSerializer(typeof(SettingsCollection));
-        xmlSer.Serialize(writer, settings);
-        writer.Close();
+        using (TextWriter writer = new StreamWriter(FULL_FILE_PATH, false, System.Text.Encoding.Unicode)) {
+          XmlSerializer xmlSer = new XmlSerializer(typeof(SettingsCollection));
+          xmlSer.Serialize(writer, settings);
+        }
       } catch {
         return false;
       }
@@ -73,11 +73,11 @@ namespace PribeDex.R2F.Common {
         return false;
       }
       try {
-        TextReader reader = new StreamReader(FULL_FILE_PATH, System.Text.Encoding.Unicode);
-        XmlSerializer xmlSer = new XmlSerializer(typeof(SettingsCollection));
-        // A field missing from the file keeps its initializer default.
-        settings = xmlSer.Deserialize(reader) as SettingsCollection;
-        reader.Close();
+        using (TextReader reader = new StreamReader(FULL_FILE_PATH, System.Text.Encoding.Unicode)) {
+          XmlSerializer xmlSer = new XmlSerializer(typeof(SettingsCollection));
+          // A field missing from the file keeps its initializer default.
+          settings = xmlSer.Deserialize(reader) as SettingsCollection;
+        }
       } catch {
         return false;
       }

@@ -21,9 +21,9 @@ namespace PribeDex.R2F.Common {
       Size optionSize = new Size(230, 20);
       FlowLayoutPanel panel = new FlowLayoutPanel();
       panel.Name = FLOW_PANEL_NAME;
-      // The panel is 40 pixels shorter than the form so the OK and Cancel buttons below it stay
-      // visible.
-      panel.Size = new Size(Size.Width, Size.Height - 40);
+      // The panel keeps a 10 pixel margin inside the client area and ends above the OK and Cancel
+      // buttons, so they stay visible.
+      panel.Size = new Size(ClientSize.Width - 20, ClientSize.Height - 50);
       panel.Location = new Point(10, 10);
       panel.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left) | AnchorStyles.Right)));
       panel.AutoScroll = true;
@@ -138,11 +138,14 @@ namespace PribeDex.R2F.Common {
     }
 
     /// <summary>
-    /// Changes reach the file only here. Save returns false on failure, and the dialog closes
-    /// either way.
+    /// Changes reach the file only here. When Save fails the user is told and the dialog stays
+    /// open.
     /// </summary>
     private void btnOK_Click(object sender, EventArgs e) {
-      settings.Save();
+      if (!settings.Save()) {
+        MessageBox.Show("Couldn't save the export settings");
+        return;
+      }
       DialogResult = DialogResult.OK;
       Close();
     }

@@ -68,6 +68,7 @@ namespace PribeDex.R2F.Common
         return false;
 
       object value = fdReg.GetValue("inst_dir", "-");
+      fdReg.Close();
       if ("-" == value.ToString())
         return false;
 

@@ -82,10 +82,14 @@ namespace PribeDex.R2F.Tests
         }
 
         [Fact]
-        public void ProfileMappingDropsLinesWithoutTwoTabFields()
+        public void ProfileMappingSurvivesSaveAndLoadWithEmptyFieldsAndDropsLinesWithoutTwoTabs()
         {
             string file = Path.Combine(env.Folder, ProfileCollection.FILE_NAME);
-            File.WriteAllLines(file, new string[] { "!Profiles", "W-Wide Flange W12X26\tW\t12X26", "No size\tIPE", "Plain line" }, System.Text.Encoding.Unicode);
+            ProfileCollection saved = new ProfileCollection();
+            saved.Add(new MappedProfile { RevitName = "Type only", FDType = "IPE", FDSize = "" }, false);
+            saved.Add(new MappedProfile { RevitName = "Size only", FDType = "", FDSize = "200" }, false);
+            Assert.True(saved.Save(file));
+            File.AppendAllText(file, "W-Wide Flange W12X26\tW\t12X26\r\nNo size\tIPE\r\nPlain line\r\n", System.Text.Encoding.Unicode);
 
             ProfileCollection profiles = new ProfileCollection();
             Assert.True(profiles.Load(file));
@@ -93,6 +97,10 @@ namespace PribeDex.R2F.Tests
             MappedProfile profile = profiles.Find("W-Wide Flange W12X26");
             Assert.Equal("W", profile.FDType);
             Assert.Equal("12X26", profile.FDSize);
+            Assert.Equal("IPE", profiles.Find("Type only").FDType);
+            Assert.Equal("", profiles.Find("Type only").FDSize);
+            Assert.Equal("", profiles.Find("Size only").FDType);
+            Assert.Equal("200", profiles.Find("Size only").FDSize);
             Assert.Null(profiles.Find("No size"));
             Assert.Null(profiles.Find("Plain line"));
         }

@@ -505,6 +505,7 @@ namespace PribeDex.R2F.Common.Mapping
             result = ""; //init
             if (addDialog.ShowDialog() != DialogResult.OK)
             {
+                addDialog.Dispose();
                 return false;
             }
 
@@ -512,13 +513,14 @@ namespace PribeDex.R2F.Common.Mapping
             // is returned.
             if (string.Empty == addDialog.ItemName.Trim())
             {
+                addDialog.Dispose();
                 return false;
             }
 
             result = addDialog.ItemName;
 
             //Makes sure its gone
-            addDialog.Close();
+            addDialog.Dispose();
 
             return true;
         }
@@ -711,6 +713,7 @@ namespace PribeDex.R2F.Common.Mapping
             {
                 materialCollection.Save(save.FileName);
             }
+            save.Dispose();
         }
 
         private void saveProfileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -723,6 +726,7 @@ namespace PribeDex.R2F.Common.Mapping
             {
                 profileCollection.Save(save.FileName);
             }
+            save.Dispose();
         }
 
         private void clearMaterialsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -753,6 +757,7 @@ namespace PribeDex.R2F.Common.Mapping
                 BuildTree();
                 SaveEnable = true;
             }
+            open.Dispose();
         }
 
         private void loadProfilesFromFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -766,6 +771,7 @@ namespace PribeDex.R2F.Common.Mapping
                 BuildTree();
                 SaveEnable = true;
             }
+            open.Dispose();
         }
 
     }

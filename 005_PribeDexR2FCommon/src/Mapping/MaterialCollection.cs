@@ -210,8 +210,9 @@ namespace PribeDex.R2F.Common.Mapping
         }
 
         /// <summary>
-        /// Parses "name&lt;tab&gt;a|b|c". Returns null when the line has no tab. An empty field
-        /// between separators adds an empty string.
+        /// Parses "name&lt;tab&gt;a|b|c". A line with no tab is a name with no FD names, as a
+        /// mapping without them is saved and then trimmed. An empty field between separators adds
+        /// an empty string.
         /// </summary>
         private MappedMaterial ProccesString(string item)
         {
@@ -219,7 +220,10 @@ namespace PribeDex.R2F.Common.Mapping
 
             int p = item.IndexOf(TABULATOR);
             if (NOTFOUND == p)
-                return null;
+            {
+                m.RevitName = item;
+                return m;
+            }
 
             m.RevitName = item.Substring(0, p).Trim();
             // Skips runs of tabs after the name. A trimmed line cannot end in a tab, so the index

@@ -118,7 +118,8 @@ namespace PribeDex.R2F.Common.Mapping
             string[] lines = File.ReadAllLines(path, Encoding.Unicode);
             foreach (string item in lines)
             {
-                string lItem = item.Trim();
+                // Only spaces are trimmed: the tabs that end an empty type or size stay.
+                string lItem = item.Trim(' ');
                 if (0 == lItem.Length || COMMENT == lItem[0])
                     continue;
 
@@ -156,8 +157,8 @@ namespace PribeDex.R2F.Common.Mapping
                 return null;
 
             p.RevitName = item.Substring(0, pos).Trim();
-            // Cannot run past the end because the line is trimmed and has a second tab.
-            for (; TABULATOR == item[pos]; pos++) ;
+            // One tab ends each field, so an empty type or size keeps its place.
+            pos++;
 
             int p2 = item.IndexOf(TABULATOR, pos);
             if (NOTFOUND == p2)
@@ -165,8 +166,7 @@ namespace PribeDex.R2F.Common.Mapping
 
             p.FDType = item.Substring(pos, p2 - pos).Trim();
 
-            pos = p2;
-            for (; TABULATOR == item[pos]; pos++) ;
+            pos = p2 + 1;
 
             p2 = item.Length;
             p.FDSize = item.Substring(pos, p2 - pos).Trim();
