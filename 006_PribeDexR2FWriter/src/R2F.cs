@@ -26,11 +26,12 @@ namespace PribeDex.R2F.Writer
 		{
 			// Overwrites any existing file and writes UTF-16 text, matching the Unicode encoding
 			// readers expect.
-			var writer = new StreamWriter(path, false, Encoding.Unicode);
-			var serializer = new XmlSerializer(this.GetType());
-			
-			serializer.Serialize(writer, this);
-			writer.Close();
+			using (var writer = new StreamWriter(path, false, Encoding.Unicode))
+			{
+				var serializer = new XmlSerializer(this.GetType());
+
+				serializer.Serialize(writer, this);
+			}
 		}
 	}
 }

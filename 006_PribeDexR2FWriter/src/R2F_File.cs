@@ -45,17 +45,15 @@ namespace PribeDex.R2F.Writer
         {
             // Encoding.Unicode writes UTF-16 little-endian with a byte order mark, and append is
             // false, so an existing file at this path is always overwritten rather than extended.
-            TextWriter text = new StreamWriter(path, false, System.Text.Encoding.Unicode);
+            // The writer is closed even when Serialize throws, so the file is not left locked.
+            using (TextWriter text = new StreamWriter(path, false, System.Text.Encoding.Unicode))
+            {
+                // The serializer is built from the runtime type, so a subclass of R2F_File is
+                // written with its own public fields too.
+                XmlSerializer serializer = new XmlSerializer(GetType());
 
-            // The serializer is built from the runtime type, so a subclass of R2F_File is written
-            // with its own public fields too.
-            XmlSerializer serializer = new XmlSerializer(GetType());
-
-            serializer.Serialize(text, this);
-
-            // If Serialize throws, this line is skipped and the writer stays open, leaving the
-            // file locked and partly written.
-            text.Close();
+                serializer.Serialize(text, this);
+            }
         }
     }
 }
