@@ -265,7 +265,7 @@ namespace PribeDex.R2F.C09
                 slab.MATERIAL = GetMaterial(csla);
 
                 // Ignore non bearing walls
-                if (wall.get_Parameter(BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT).AsInteger() == 0)
+                if (wall.get_Parameter(BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT).AsInteger() == Keywords.NONE_BEARING)
                 {
                     ReportManager.CreateErrorReport(wall, "None Bearing Wall");
                     return false;
@@ -337,7 +337,7 @@ namespace PribeDex.R2F.C09
                 int SupportType = boundaryCondition.get_Parameter(BuiltInParameter.BOUNDARY_PARAM).AsInteger();
 
                 // Point
-                if (SupportType == 0)
+                if (SupportType == Keywords.TYPE_POINT)
                 {
                     support.TYPE = "POINT";
                     // A point support is stored as a one-point curve, converted from feet to
@@ -350,7 +350,7 @@ namespace PribeDex.R2F.C09
                 #endregion
                 #region Line
                 // Line
-                else if (1 == SupportType)
+                else if (Keywords.TYPE_LINE == SupportType)
                 {
                     support.TYPE = "LINE";
                     Curve curve = null;
@@ -365,7 +365,7 @@ namespace PribeDex.R2F.C09
                 #endregion
                 #region Surface
                 // Surface
-                else if (2 == SupportType)
+                else if (Keywords.TYPE_AREA == SupportType)
                 {
                     support.TYPE = "SURFACE";
                     Element hostEl = boundaryCondition.HostElement;
@@ -566,7 +566,7 @@ namespace PribeDex.R2F.C09
             try
             {
                 // if "Not for Analyis"
-                if (6 == contiuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_REBAR_COVERTYPE_LOCATION_PARAM).AsInteger())
+                if (Keywords.NOT_FOR_ANALYSIS == contiuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_REBAR_COVERTYPE_LOCATION_PARAM).AsInteger())
                 {
                     ReportManager.CreateErrorReport(contiuousFooting, "Not for Analyis");
                     return false;
@@ -608,7 +608,7 @@ namespace PribeDex.R2F.C09
             try
             {
                 // if "Not for Analyis"
-                if (6 == isolatedFooting.get_Parameter(BuiltInParameter.STRUCTURAL_REBAR_COVERTYPE_LOCATION_PARAM).AsInteger())
+                if (Keywords.NOT_FOR_ANALYSIS == isolatedFooting.get_Parameter(BuiltInParameter.STRUCTURAL_REBAR_COVERTYPE_LOCATION_PARAM).AsInteger())
                 {
                     ReportManager.CreateErrorReport(isolatedFooting, "Not for Analyis");
                     return false;
@@ -1088,16 +1088,16 @@ namespace PribeDex.R2F.C09
             {
                 switch (RevitSupportType[i])
                 {
-                    case 0: // Fixed
+                    case Keywords.RIGID: // Fixed
                         // A very large stiffness stands for a fixed direction and 0 stands for a
                         // free one. These values go into the displacement point of the support
                         // state.
                         RevitDisp[i] = 999999999999999999999.00;
                         break;
-                    case 1: // Free
-                        RevitDisp[i] = 0.000;
+                    case Keywords.FREE: // Free
+                        RevitDisp[i] = Keywords.COMPONENT_FREE;
                         break;
-                    case 2: // Prescribed Displacement
+                    case Keywords.SPRING: // Prescribed Displacement
                         {
                             // Prescribed values are scaled by 0.001. For example, a value of 5.0
                             // is written as 0.005.
@@ -1126,17 +1126,17 @@ namespace PribeDex.R2F.C09
             }
             for (int i = 0; i < 3; i++)
             {
-                if (PribeDexConstraint[i] == 0) // Fixed
+                if (PribeDexConstraint[i] == Keywords.RIGID) // Fixed
                 {
                     // The rotation values follow the same scheme as displacement: large for fixed,
                     // 0 for free, and a converted spring value for prescribed.
                     RevitSpring[i] = 999999999999999999999.00;
                 }
-                else if (1 == PribeDexConstraint[i]) // Free
+                else if (Keywords.FREE == PribeDexConstraint[i]) // Free
                 {
-                    RevitSpring[i] = 0.000;
+                    RevitSpring[i] = Keywords.COMPONENT_FREE;
                 }
-                else if (2 == PribeDexConstraint[i]) // Prescribed Rotation
+                else if (Keywords.SPRING == PribeDexConstraint[i]) // Prescribed Rotation
                 {
                     if (i == 0) // X
                     {

@@ -209,7 +209,7 @@ namespace PribeDex.R2F.C10
                 s = new Vector3(curve.get_EndPoint(0).X, curve.get_EndPoint(0).Y, 0.0);
                 e = new Vector3(curve.get_EndPoint(1).X, curve.get_EndPoint(1).Y, 0.0);
                 v = e - s;
-                if ((double)(1e-9) < (v.Length))
+                if (Keywords.PRECISION < v.Length)
                 {
                     angle = Vector3.Angle(v, Vector3.UnitX);
                     // The turn is by minus the curve's own direction, which lays it along X.
@@ -365,8 +365,8 @@ namespace PribeDex.R2F.C10
                     Curve c2 = collection[i];
                     //It's very inportant the precision between two points will be higher than the smallest gap between points,
                     //which will define a contour.
-                    if (Math.Abs(c1.get_EndPoint(1).X - c2.get_EndPoint(0).X) < 1e-9 && Math.Abs(c1.get_EndPoint(1).Y - c2.get_EndPoint(0).Y) < 1e-9
-                         && Math.Abs(c1.get_EndPoint(1).Z - c2.get_EndPoint(0).Z) < 1e-9)
+                    if (Math.Abs(c1.get_EndPoint(1).X - c2.get_EndPoint(0).X) < Keywords.PRECISION && Math.Abs(c1.get_EndPoint(1).Y - c2.get_EndPoint(0).Y) < Keywords.PRECISION
+                         && Math.Abs(c1.get_EndPoint(1).Z - c2.get_EndPoint(0).Z) < Keywords.PRECISION)
                     {
                         contour.AddCurve(c2);
                         c1 = c2;

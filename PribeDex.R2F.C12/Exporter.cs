@@ -190,7 +190,7 @@ namespace PribeDex.R2F.C12
                 slab.Material = GetMaterial(cslArray, wall.Document);
                 // The bearing check runs after the material lookup, so a non-bearing wall with no
                 // usable layers is reported for its material, not as non-bearing.
-                if (wall.get_Parameter(BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT).AsInteger() == 0)
+                if (wall.get_Parameter(BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT).AsInteger() == Keywords.NONE_BEARING)
                 {
                     ReportManager.CreateErrorReport(wall, "None Bearing Wall"); return false;
                 }
@@ -262,14 +262,14 @@ namespace PribeDex.R2F.C12
                 // but the support is still written with its state.
                 int boundaryConditionWorkPlane = boundaryCondition.get_Parameter(BuiltInParameter.BOUNDARY_WORK_PLANE).AsInteger();
 
-                if (boundaryConditionWorkPlane == 0)
+                if (boundaryConditionWorkPlane == Keywords.TYPE_POINT)
                 {
                     support.Type = "POINT";
                     // Revit coordinates are in feet and the file uses millimetres. For example, 1
                     // ft becomes 304.8 mm.
                     support.AnalyticalModel.Add(new Writer.Curve(new PribeDex.R2F.Writer.Point[] { new PribeDex.R2F.Writer.Point(UnitConverter.FeetToMillimeter(boundaryCondition.Point.X), UnitConverter.FeetToMillimeter(boundaryCondition.Point.Y), UnitConverter.FeetToMillimeter(boundaryCondition.Point.Z)) }));
                 }
-                else if (boundaryConditionWorkPlane == 1)
+                else if (boundaryConditionWorkPlane == Keywords.TYPE_LINE)
                 {
                     support.Type = "LINE";
                     Autodesk.Revit.DB.Curve curve = null;
@@ -281,7 +281,7 @@ namespace PribeDex.R2F.C12
                         support.AnalyticalModel.AddRange(RevitGeometryConverter.ConvertCurve(ref curve));
                     }
                 }
-                else if (boundaryConditionWorkPlane == 2)
+                else if (boundaryConditionWorkPlane == Keywords.TYPE_AREA)
                 {
                     support.Type = "SURFACE";
                     Element hostElement = boundaryCondition.HostElement;
@@ -462,7 +462,7 @@ namespace PribeDex.R2F.C12
             {
                 // Footings whose analytical model parameter equals 6 are reported as not for
                 // analysis and are never written.
-                if (6 == contiuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).AsInteger())
+                if (Keywords.NOT_FOR_ANALYSIS == contiuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).AsInteger())
                 {
                     ReportManager.CreateErrorReport(contiuousFooting, "Not for Analyis"); return false;
                 }
@@ -499,7 +499,7 @@ namespace PribeDex.R2F.C12
         {
             try
             {
-                if (6 == isolatedFooting.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).AsInteger())
+                if (Keywords.NOT_FOR_ANALYSIS == isolatedFooting.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).AsInteger())
                 {
                     ReportManager.CreateErrorReport(isolatedFooting, "Not for Analyis"); return false;
                 }
@@ -698,17 +698,17 @@ namespace PribeDex.R2F.C12
                 switch (supports[index])
                 {
                     //Fixed conditions                    
-                    case 0:
-                        releaseSupportsValue[index] = 1.1e+20;
+                    case Keywords.RIGID:
+                        releaseSupportsValue[index] = Keywords.COMPONENT_RIGID;
                         break;
 
                     //Free conditions
-                    case 1:
-                        releaseSupportsValue[index] = 0.0;
+                    case Keywords.FREE:
+                        releaseSupportsValue[index] = Keywords.COMPONENT_FREE;
                         break;
 
                     //Spring conditions
-                    case 2:
+                    case Keywords.SPRING:
                         {
                             // Spring stiffness is scaled by 0.001. For example, a stored 5000
                             // becomes 5.
@@ -738,17 +738,17 @@ namespace PribeDex.R2F.C12
             for (int index = 0; index < 3; index++)
             {
                 //Fixed conditions
-                if (supportsType[index] == 0)
+                if (supportsType[index] == Keywords.RIGID)
                 {
-                    modulusSupportsValue[index] = 1.1e+20;
+                    modulusSupportsValue[index] = Keywords.COMPONENT_RIGID;
                 }
                 //Free conditions
-                else if (1 == supportsType[index])
+                else if (Keywords.FREE == supportsType[index])
                 {
-                    modulusSupportsValue[index] = 0.0;
+                    modulusSupportsValue[index] = Keywords.COMPONENT_FREE;
                 }
                 //Spring conditions
-                else if (2 == supportsType[index])
+                else if (Keywords.SPRING == supportsType[index])
                 {
                     if (index == 0)
                     {

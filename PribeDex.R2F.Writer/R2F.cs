@@ -12,7 +12,7 @@ namespace PribeDex.R2F.Writer
 		/// Order values fix element sequence in the file: Version, Slabs, Sections, Supports.
 		/// </summary>
 		[XmlElement("Version", Order = 0)]
-		public string Version = "1.2.1";
+		public string Version = FILE_VERSION;
 		[XmlArray("Slabs", Order = 1)]
 		public List<Slab> Slabs = new List<Slab>();
 		[XmlArray("Sections", Order = 2)]
