@@ -383,8 +383,7 @@ namespace PribeDex.R2F.C09
                         // reorders the list by ref.
                         foreach (Curve temp in am.Curves)
                         {
-                            curve = temp;
-                            curves.Add(curve);
+                            curves.Add(temp);
                         }
                         // If the contour cannot be ordered, false is returned with no report, so
                         // the element is skipped silently.
@@ -453,7 +452,6 @@ namespace PribeDex.R2F.C09
                     column.FacingOrientation.Z);
 
                 // get curve
-                PribeDex.R2F.Writer.Curve curv;
                 AnalyticalModelFrame analyticalModel = column.AnalyticalModel as AnalyticalModelFrame;
                 // Columns without a frame analytical model are reported. The beam path returns
                 // false without a report.
@@ -465,9 +463,7 @@ namespace PribeDex.R2F.C09
                 Curve crv = analyticalModel.Curve;
                 // Only the first converted curve is kept. A frame section is written as a single
                 // curve even if the conversion returns more than one.
-                curv = RevitGeometryConverter.ConvertCurve(ref crv)[0];
-
-                section.ANALYTICAL_MODEL = curv;
+                section.ANALYTICAL_MODEL = RevitGeometryConverter.ConvertCurve(ref crv)[0];
 
                 // get release state
                 ListReleaseData(column, out section.START_RELEASE, out section.END_RELEASE);
@@ -496,8 +492,7 @@ namespace PribeDex.R2F.C09
                 section.ID = beam.Id.Value.ToString();
                 // Braces are written with the Beam category name. Every other structural type uses
                 // its own name.
-                string category = (beam.StructuralType == Autodesk.Revit.Structural.Enums.StructuralType.Brace) ? Autodesk.Revit.Structural.Enums.StructuralType.Beam.ToString() : beam.StructuralType.ToString();
-                section.CATEGORY = category;
+                section.CATEGORY = (beam.StructuralType == Autodesk.Revit.Structural.Enums.StructuralType.Brace) ? Autodesk.Revit.Structural.Enums.StructuralType.Beam.ToString() : beam.StructuralType.ToString();
                 section.TYPE = beam.Symbol.Family.Name + " " + beam.Name;
 
                 if (!GetMaterial(beam, out section.MATERIAL))
@@ -530,10 +525,8 @@ namespace PribeDex.R2F.C09
 
                 #region beam custom release state
                 // get beam curve
-                PribeDex.R2F.Writer.Curve curv;
                 Curve crv = analyticalModel.Curve;
-                curv = RevitGeometryConverter.ConvertCurve(ref crv)[0];
-                section.ANALYTICAL_MODEL = curv;
+                section.ANALYTICAL_MODEL = RevitGeometryConverter.ConvertCurve(ref crv)[0];
 
                 // get release state
                 ListReleaseData(beam, out section.START_RELEASE, out section.END_RELEASE);
@@ -627,8 +620,7 @@ namespace PribeDex.R2F.C09
                         Environment.NewLine + "Material set to default \"N\\A\"");
                 }
                 // get thickness from the family type
-                double tmpThickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
-                slab.MATERIAL.Thickness = tmpThickness;
+                slab.MATERIAL.Thickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
 
                 if (isolatedFooting.AnalyticalModel != null)
                 {
@@ -667,8 +659,7 @@ namespace PribeDex.R2F.C09
             List<Curve> curves = new List<Curve>();
             foreach (Curve temp in analyticalModel.Curves)
             {
-                curve = temp;
-                curves.Add(curve);
+                curves.Add(temp);
             }
             // Walls pass false to SortCurves while floors pass true. This flag is the only
             // difference between the two overloads.
@@ -705,8 +696,7 @@ namespace PribeDex.R2F.C09
             List<Curve> curves = new List<Curve>();
             foreach (Curve temp in analyticalModel.Curves)
             {
-                curve = temp;
-                curves.Add(curve);
+                curves.Add(temp);
             }
             if (!Contour.SortCurves(ref curves, true))
             {
@@ -972,8 +962,7 @@ namespace PribeDex.R2F.C09
                     {
                         R2FMaterial.Type = cstmp.Material.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE).AsInteger();
                         R2FMaterial.MaterialName = cstmp.Material.Name;
-                        double thickness = UnitConverter.FeetToMillimeter(cstmp.Thickness);
-                        R2FMaterial.Thickness = thickness;
+                        R2FMaterial.Thickness = UnitConverter.FeetToMillimeter(cstmp.Thickness);
                         return R2FMaterial;
                     }
                 }
@@ -1054,8 +1043,7 @@ namespace PribeDex.R2F.C09
                         }
                     }
                     para = cf.FootingType.get_Parameter(BuiltInParameter.FOUNDATION_THICKNESS);
-                    double thickness = UnitConverter.FeetToMillimeter(para.AsDouble());
-                    R2FMaterial.Thickness = thickness;
+                    R2FMaterial.Thickness = UnitConverter.FeetToMillimeter(para.AsDouble());
                 }
                 catch
                 {

@@ -95,7 +95,7 @@ namespace PribeDex.R2F.C09
             fileToolBarItem.StatusbarTip = R2FExportCmd.ToolTip;
             fileToolBarItem.ToolTip = R2FExportCmd.ToolTip;
             // ImageIndex picks a slice of the toolbar bitmap. The file export uses slice 0.
-            fileToolBarItem.ImageIndex = (uint)0;
+            fileToolBarItem.ImageIndex = 0;
 
             Autodesk.Revit.ToolbarItem localLauncherItem800 = null;
             // The toolbar mirrors the menu: a button is added only if its menu item was created
@@ -107,7 +107,7 @@ namespace PribeDex.R2F.C09
                 localLauncherItem800.ItemText = R2FLaunch800Cmd.Text;
                 localLauncherItem800.StatusbarTip = R2FLaunch800Cmd.ToolTip;
                 localLauncherItem800.ToolTip = R2FLaunch800Cmd.ToolTip;
-                localLauncherItem800.ImageIndex = (uint)1;
+                localLauncherItem800.ImageIndex = 1;
             }
 
             Autodesk.Revit.ToolbarItem localLauncherItem900 = null;
@@ -119,7 +119,7 @@ namespace PribeDex.R2F.C09
                 localLauncherItem900.StatusbarTip = R2FLaunch900Cmd.ToolTip;
                 localLauncherItem900.ToolTip = R2FLaunch900Cmd.ToolTip;
                 // Both launchers use slice 1, so the 8.0 and 9.0 buttons share the same icon.
-                localLauncherItem900.ImageIndex = (uint)1;
+                localLauncherItem900.ImageIndex = 1;
             }
             #endregion
 

@@ -25,7 +25,7 @@ namespace PribeDex.R2F.Common {
       // buttons, so they stay visible.
       panel.Size = new Size(ClientSize.Width - 20, ClientSize.Height - 50);
       panel.Location = new Point(10, 10);
-      panel.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left) | AnchorStyles.Right)));
+      panel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       panel.AutoScroll = true;
       this.Controls.Add(panel);
 

@@ -11,8 +11,7 @@ namespace PribeDex.R2F.C09.Command
     {
         Autodesk.Revit.IExternalCommand.Result Autodesk.Revit.IExternalCommand.Execute(Autodesk.Revit.ExternalCommandData commandData, ref string message, Autodesk.Revit.ElementSet elements)
         {
-            Autodesk.Revit.Application application = commandData.Application;
-            Fetcher fetcher = new Fetcher(application);
+            Fetcher fetcher = new Fetcher(commandData.Application);
             // Defaults to 8.0, which also applies when no version is installed at all.
             PribeDex.R2F.Common.FD.Version version = PribeDex.R2F.Common.FD.Version.FD800;
 

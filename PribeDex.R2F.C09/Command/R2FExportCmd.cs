@@ -10,9 +10,7 @@ namespace PribeDex.R2F.C09.Command
         #region IExternalCommand Members
         public IExternalCommand.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            global::Autodesk.Revit.Application application = commandData.Application;
-
-            Exporter exporter = new Exporter(application);
+            Exporter exporter = new Exporter(commandData.Application);
             // The command result follows Start only; any message for the user is left to the
             // exporter.
             if (exporter.Start())

@@ -14,9 +14,7 @@ namespace PribeDex.R2F.C09.Command
         #region IExternalCommand Members
         public IExternalCommand.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            global::Autodesk.Revit.Application application = commandData.Application;
-
-            Exporter exporter = new Exporter(application);
+            Exporter exporter = new Exporter(commandData.Application);
             // Failed is returned when Start reports false for this version, and message stays
             // empty.
             if (!exporter.Start(FD.Version.FD800))

@@ -12,9 +12,7 @@ namespace PribeDex.R2F.C09.Command
         #region IExternalCommand Members
         public IExternalCommand.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            global::Autodesk.Revit.Application application = commandData.Application;
-
-            Exporter exporter = new Exporter(application);
+            Exporter exporter = new Exporter(commandData.Application);
             // Only the version argument differs from R2FLaunch800Cmd; keep the two in step.
             if (!exporter.Start(FD.Version.FD900))
             {

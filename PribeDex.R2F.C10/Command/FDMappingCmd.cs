@@ -20,10 +20,8 @@ namespace PribeDex.R2F.C10.Command
             Autodesk.Revit.ElementSet elements) 
         {
 
-            Autodesk.Revit.Application app = commandData.Application;
-
             //initialize classes:
-            Fetcher fetcher = new Fetcher(app);
+            Fetcher fetcher = new Fetcher(commandData.Application);
 
             // Defaults to 8.0. The user chooses only when both versions are installed, and if only
             // 9.0 is installed, 9.0 is used.
