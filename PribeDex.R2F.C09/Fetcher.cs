@@ -42,8 +42,8 @@ namespace  PribeDex.R2F.C09
     {
         // These lookups run before the null check on app below, so a null app throws here instead
         // of returning.
-        Autodesk.Revit.Category categoryStruccolumn = app.ActiveDocument.Settings.Categories[BuiltInCategory.OST_StructuralColumns]; 
-        Autodesk.Revit.Category categoryStructure =   app.ActiveDocument.Settings.Categories[BuiltInCategory.OST_StructuralFraming];
+        Autodesk.Revit.Category categoryColumn = app.ActiveDocument.Settings.Categories[BuiltInCategory.OST_StructuralColumns]; 
+        Autodesk.Revit.Category categoryFraming =   app.ActiveDocument.Settings.Categories[BuiltInCategory.OST_StructuralFraming];
 
         if (app == null) return;
 
@@ -95,7 +95,7 @@ namespace  PribeDex.R2F.C09
                     ElementId id = fi.Category.Id;
                     // Only structural columns and structural framing count as profiles; other
                     // family instances give materials only.
-                    if ( categoryStruccolumn.Id.Equals(id) || categoryStructure.Id.Equals(id))
+                    if ( categoryColumn.Id.Equals(id) || categoryFraming.Id.Equals(id))
                     {
                         // A profile entry is the family name, a space, then the instance name.
                         // Entries are not deduplicated, so repeated members repeat here.

@@ -31,8 +31,8 @@ namespace PribeDex.R2F.Common {
 
       GroupBox groupBox;
       CheckBox checkbox;
-      CheckBox checkbox2;
-      CheckBox checkbox3;
+      CheckBox missingMaterialCheckbox;
+      CheckBox warnMissingMaterialCheckbox;
       foreach (ExportSettings.ElementSetting setting in settings.ElementSettings()) {
         groupBox = new GroupBox();
         // The group box name must equal the setting name, because each handler finds its setting
@@ -54,27 +54,27 @@ namespace PribeDex.R2F.Common {
         groupBox.Controls.Add(checkbox);
         // Only settings with three options get the two missing-material check boxes.
         if (setting.Options.Count == 3) {
-          checkbox2 = new CheckBox();
-          checkbox2.Location = new Point(10, 45);
-          checkbox2.Text = "Don't export if material is missing";
-          checkbox2.AutoSize = true;
-          checkbox2.Name = MATERIAL_MISSING_CHECKBOX;
-          checkbox2.CheckedChanged += new EventHandler(missingMaterial_CheckedChanged);
-          groupBox.Controls.Add(checkbox2);
-          checkbox3 = new CheckBox();
-          checkbox3.Location = new Point(10, 70);
-          checkbox3.Text = "Warn if material is missing";
-          checkbox3.AutoSize = true;
-          checkbox3.Name = WARN_MATERIAL_MISSING_CHECKBOX;
-          checkbox3.CheckedChanged += new EventHandler(warnMissingMaterial_CheckedChanged);
-          groupBox.Controls.Add(checkbox3);
+          missingMaterialCheckbox = new CheckBox();
+          missingMaterialCheckbox.Location = new Point(10, 45);
+          missingMaterialCheckbox.Text = "Don't export if material is missing";
+          missingMaterialCheckbox.AutoSize = true;
+          missingMaterialCheckbox.Name = MATERIAL_MISSING_CHECKBOX;
+          missingMaterialCheckbox.CheckedChanged += new EventHandler(missingMaterial_CheckedChanged);
+          groupBox.Controls.Add(missingMaterialCheckbox);
+          warnMissingMaterialCheckbox = new CheckBox();
+          warnMissingMaterialCheckbox.Location = new Point(10, 70);
+          warnMissingMaterialCheckbox.Text = "Warn if material is missing";
+          warnMissingMaterialCheckbox.AutoSize = true;
+          warnMissingMaterialCheckbox.Name = WARN_MATERIAL_MISSING_CHECKBOX;
+          warnMissingMaterialCheckbox.CheckedChanged += new EventHandler(warnMissingMaterial_CheckedChanged);
+          groupBox.Controls.Add(warnMissingMaterialCheckbox);
           // The handlers are called directly because setting Checked to an unchanged value raises
           // no event. The material box is set before the export box because the export handler
           // reads its state.
-          checkbox3.Checked = setting.Options[2];
-          warnMissingMaterial_CheckedChanged(checkbox3,null);
-          checkbox2.Checked = setting.Options[1];
-          missingMaterial_CheckedChanged(checkbox2,null);
+          warnMissingMaterialCheckbox.Checked = setting.Options[2];
+          warnMissingMaterial_CheckedChanged(warnMissingMaterialCheckbox,null);
+          missingMaterialCheckbox.Checked = setting.Options[1];
+          missingMaterial_CheckedChanged(missingMaterialCheckbox,null);
           checkbox.Checked = setting.Options[0];
           export_CheckedChanged(checkbox,null);
         } else {

@@ -120,15 +120,15 @@ namespace PribeDex.R2F.Common.Mapping
             //Cleanup
             treeView.Nodes[PROFILES].Nodes.Clear();
 
-            foreach (MappedProfile material in profileCollection)
+            foreach (MappedProfile profile in profileCollection)
             {
-                TreeNode item = treeView.Nodes[PROFILES].Nodes.Add(material.RevitName);
+                TreeNode item = treeView.Nodes[PROFILES].Nodes.Add(profile.RevitName);
                 // The node Name is used as the lookup key, both for Nodes[key] and for
                 // profileCollection.Find(node.Name), so it must stay equal to the Revit name.
-                item.Name = material.RevitName; //name == key
+                item.Name = profile.RevitName; //name == key
 
                 //If the item isn't matched yet, color it red to signify as much
-                if (string.IsNullOrEmpty(material.FDType) || string.IsNullOrEmpty(material.FDSize))
+                if (string.IsNullOrEmpty(profile.FDType) || string.IsNullOrEmpty(profile.FDSize))
                 {
                     item.ForeColor = colorNotOK;
                 }
@@ -245,10 +245,10 @@ namespace PribeDex.R2F.Common.Mapping
             //second list == profiles
             foreach (string item in profiles)
             {
-                MappedProfile material = new MappedProfile();
-                material.RevitName = item;
+                MappedProfile profile = new MappedProfile();
+                profile.RevitName = item;
 
-                profileCollection.Add(material, true);
+                profileCollection.Add(profile, true);
             }
 
             BuildTree();
@@ -605,12 +605,12 @@ namespace PribeDex.R2F.Common.Mapping
 
                 if (RunAddDialog(header + nodeToAddTo.Name, true, out materialNameToAdd))
                 {
-                    MappedMaterial t = new MappedMaterial();
-                    t.RevitName = materialNameToAdd;
+                    MappedMaterial material = new MappedMaterial();
+                    material.RevitName = materialNameToAdd;
 
                     // The category is passed by node Name, for example "Steel", and not by its
                     // index.
-                    materialCollection.Add(t, nodeToAddTo.Name, true);
+                    materialCollection.Add(material, nodeToAddTo.Name, true);
                     SaveEnable = true;
                     // This expansion survives BuildTree because category nodes are not recreated.
                     nodeToAddTo.ExpandAll();
@@ -630,9 +630,9 @@ namespace PribeDex.R2F.Common.Mapping
 
                 if (RunAddDialog(header + nodeToAddTo.Name, false, out profileNameToAdd))
                 {
-                    MappedProfile t = new MappedProfile();
-                    t.RevitName = profileNameToAdd;
-                    profileCollection.Add(t, true);
+                    MappedProfile profile = new MappedProfile();
+                    profile.RevitName = profileNameToAdd;
+                    profileCollection.Add(profile, true);
                     SaveEnable = true;
                     nodeToAddTo.ExpandAll();
                 }

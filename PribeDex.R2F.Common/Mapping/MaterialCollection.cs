@@ -48,14 +48,14 @@ namespace PribeDex.R2F.Common.Mapping
             }
         }
 
-        public List<MappedMaterial> this[string i]
+        public List<MappedMaterial> this[string type]
         {
             get
             {
                 // Category names match without regard to case; an unknown name gives null. A null
                 // name throws here.
-                i = i.ToUpper();
-                switch (i)
+                type = type.ToUpper();
+                switch (type)
                 {
                     case UNASSIGNED:
                         return collection[0];
@@ -110,15 +110,15 @@ namespace PribeDex.R2F.Common.Mapping
 
                 list.Add(category);
 
-                foreach (MappedMaterial i2 in this[i])
+                foreach (MappedMaterial material in this[i])
                 {
-                    category = i2.RevitName + TABULATOR;
-                    for (int j = 0; j < i2.FDList.Count; j++)
+                    category = material.RevitName + TABULATOR;
+                    for (int j = 0; j < material.FDList.Count; j++)
                     {
-                        category += i2.FDList[j];
+                        category += material.FDList[j];
                         // The separator goes only between entries, so a single entry has none and
                         // an empty list leaves just the name and a tab.
-                        if (i2.FDList.Count - 1 != j)
+                        if (material.FDList.Count - 1 != j)
                             category += SEPARATOR;
                     }
 
@@ -268,9 +268,9 @@ namespace PribeDex.R2F.Common.Mapping
                     this[type].Add(material);
                 else if (merge)
                 {
-                    foreach (string material2 in material.FDList)
+                    foreach (string fdName in material.FDList)
                     {
-                        value.AddFD(material2);
+                        value.AddFD(fdName);
                     }
                     hasChanged = true;
                 }
@@ -294,9 +294,9 @@ namespace PribeDex.R2F.Common.Mapping
                     this[type].Add(material);
                 else if (merge)
                 {
-                    foreach (string material2 in material.FDList)
+                    foreach (string fdName in material.FDList)
                     {
-                        value.AddFD(material2);
+                        value.AddFD(fdName);
                     }
                     hasChanged = true;
                 }
