@@ -140,9 +140,9 @@ namespace PribeDex.R2F.C12
                     if (application.ActiveUIDocument.Selection.Elements.Size > 0)
                     {
                         // Same rule as for beams, using the structural columns category.
-                        var categoryBeam = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
+                        var categoryColumn = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
                         result = application.ActiveUIDocument.Selection.Elements.Cast<Element>()
-                            .Where(item => item is FamilyInstance && item.Category.Name == categoryBeam.Name)
+                            .Where(item => item is FamilyInstance && item.Category.Name == categoryColumn.Name)
                             .Select(item => item as FamilyInstance).ToList();
                         return result;
                     }
@@ -165,9 +165,9 @@ namespace PribeDex.R2F.C12
                         // Pad footings are taken as family instances in the structural foundation
                         // category. Strip footings are not FamilyInstance, so the type check
                         // leaves them out.
-                        var categoryBeam = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFoundation);
+                        var categoryFoundation = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFoundation);
                         result = application.ActiveUIDocument.Selection.Elements.Cast<Element>()
-                            .Where(item => item is FamilyInstance && item.Category.Name == categoryBeam.Name)
+                            .Where(item => item is FamilyInstance && item.Category.Name == categoryFoundation.Name)
                             .Select(item => item as FamilyInstance).ToList();
                         return result;
                     }

@@ -81,7 +81,7 @@ namespace PribeDex.R2F.C12
             elementsExported = 0;
             elementsProcessed = 0;
             Writer.R2F writer = new Writer.R2F();
-            ExportElements getEls = new ExportElements(revitApp);
+            ExportElements elements = new ExportElements(revitApp);
             // All reads run inside one transaction, which is committed before the file is written.
             // A failing element is caught in its own Process method, so the loop and the commit
             // still run.
@@ -91,37 +91,37 @@ namespace PribeDex.R2F.C12
             // continuous footings, then isolated footings. Every element found adds to
             // elementsProcessed, and only those whose Process method returns true add to
             // elementsExported.
-            foreach (var item in getEls.Walls)
+            foreach (var item in elements.Walls)
             {
                 elementsProcessed++;
                 if (ProcessWall(item, writer)) { elementsExported++; }
             }
-            foreach (var item in getEls.Floors)
+            foreach (var item in elements.Floors)
             {
                 elementsProcessed++;
                 if (ProcessFloor(item, writer)) { elementsExported++; }
             }
-            foreach (var item in getEls.BoundaryConditions)
+            foreach (var item in elements.BoundaryConditions)
             {
                 elementsProcessed++;
                 if (ProcessBoundaryCondition(item, writer)) { elementsExported++; }
             }
-            foreach (var item in getEls.Beams)
+            foreach (var item in elements.Beams)
             {
                 elementsProcessed++;
                 if (ProcessBeam(item, writer)) { elementsExported++; }
             }
-            foreach (var item in getEls.Columns)
+            foreach (var item in elements.Columns)
             {
                 elementsProcessed++;
                 if (ProcessColumn(item, writer)) { elementsExported++; }
             }
-            foreach (var item in getEls.ContinuousFootings)
+            foreach (var item in elements.ContinuousFootings)
             {
                 elementsProcessed++;
                 if (ProcessStructuralFoundation(item, writer)) { elementsExported++; }
             }
-            foreach (var item in getEls.IsolatedFootings)
+            foreach (var item in elements.IsolatedFootings)
             {
                 elementsProcessed++;
                 if (ProcessStructuralFoundation(item, writer)) { elementsExported++; }
@@ -237,9 +237,9 @@ namespace PribeDex.R2F.C12
                 slab.AnalyticalModel = GetAnalyticalModel(floor);
                 writer.Slabs.Add(slab);
             }
-            catch (System.Exception activeSlab)
+            catch (System.Exception exc)
             {
-                ReportManager.CreateErrorReport(floor, activeSlab.Message);
+                ReportManager.CreateErrorReport(floor, exc.Message);
                 return false;
             }
             return true;
@@ -291,23 +291,22 @@ namespace PribeDex.R2F.C12
                     {
                         Floor floor = hostElement as Floor;
                         AnalyticalModel analyticalModel = floor.GetAnalyticalModel();
-                        Autodesk.Revit.DB.Curve reqEl = null;
+                        Autodesk.Revit.DB.Curve curve = null;
                         List<Autodesk.Revit.DB.Curve> sortedCurves = new List<Autodesk.Revit.DB.Curve>();
                         // The host floor's analytical curves are copied into a list so that
                         // SortCurves can reorder them in place.
                         foreach (Autodesk.Revit.DB.Curve item in analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves))
                         {
-                            reqEl = item;
-                            sortedCurves.Add(reqEl);
+                            sortedCurves.Add(item);
                         }
                         // If the contour cannot be sorted, the support is skipped and returns
                         // false without an error report.
                         if (!Contour.SortCurves(ref sortedCurves, true))
                             return false;
-                        foreach (Autodesk.Revit.DB.Curve curve in sortedCurves)
+                        foreach (Autodesk.Revit.DB.Curve sortedCurve in sortedCurves)
                         {
-                            reqEl = curve;
-                            support.AnalyticalModel.AddRange(RevitGeometryConverter.ConvertCurve(ref reqEl));
+                            curve = sortedCurve;
+                            support.AnalyticalModel.AddRange(RevitGeometryConverter.ConvertCurve(ref curve));
                         }
                     }
                 }
@@ -361,17 +360,16 @@ namespace PribeDex.R2F.C12
                 { ReportManager.CreateErrorReport(column, "No valid analytical model found"); return false; }
                 // Only the first active curve, and only the first converted segment of it, is used
                 // as the column axis. Any further segments are dropped.
-                Autodesk.Revit.DB.Curve reqEl = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves)[0];
-                PribeDex.R2F.Writer.Curve myCurve = RevitGeometryConverter.ConvertCurve(ref reqEl)[0];
-                section.AnalyticalModel = myCurve;
+                Autodesk.Revit.DB.Curve axis = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves)[0];
+                section.AnalyticalModel = RevitGeometryConverter.ConvertCurve(ref axis)[0];
                 //release data of the start and end of the column
                 ListReleaseData(analyticalModel, out section.StartRelease, out section.EndRelease);
                 //add the converted data to the R2F class
                 writer.Sections.Add(section);
             }
-            catch (System.Exception activeColumn)
+            catch (System.Exception exc)
             {
-                ReportManager.CreateErrorReport(column, activeColumn.Message);
+                ReportManager.CreateErrorReport(column, exc.Message);
                 return false;
             }
             return true;
@@ -398,8 +396,7 @@ namespace PribeDex.R2F.C12
                 section.Id = beam.GetAnalyticalModelId().ToString();
                 // Braces are exported under the Beam category, so the file never contains a Brace
                 // section category.
-                string type = beam.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Brace ? Autodesk.Revit.DB.Structure.StructuralType.Beam.ToString() : beam.StructuralType.ToString();
-                section.Category = type;
+                section.Category = beam.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Brace ? Autodesk.Revit.DB.Structure.StructuralType.Beam.ToString() : beam.StructuralType.ToString();
                 section.Type = beam.Symbol.Family.Name + " " + beam.Name;
 
                 //get the material data and set the parameters to the R2F class
@@ -421,15 +418,14 @@ namespace PribeDex.R2F.C12
 
                 //the directional axis of the beams at the Revit
                 double roatationRadian = beam.get_Parameter(BuiltInParameter.STRUCTURAL_BEND_DIR_ANGLE).AsDouble();
-                double yCord = 1.0;
-                double zCord = 0.0;
-                Helper.RotatePoint2D(ref yCord, ref zCord, roatationRadian);
-                section.Orientation = new PribeDex.R2F.Writer.Point(0, zCord, yCord);
+                double zCord = 1.0;
+                double yCord = 0.0;
+                Helper.RotatePoint2D(ref zCord, ref yCord, roatationRadian);
+                section.Orientation = new PribeDex.R2F.Writer.Point(0, yCord, zCord);
 
                 //the first active curve of the analytical model is used as the axis of the beam
-                Autodesk.Revit.DB.Curve reqEl = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves)[0];
-                PribeDex.R2F.Writer.Curve myCurve = RevitGeometryConverter.ConvertCurve(ref reqEl)[0];
-                section.AnalyticalModel = myCurve;
+                Autodesk.Revit.DB.Curve axis = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves)[0];
+                section.AnalyticalModel = RevitGeometryConverter.ConvertCurve(ref axis)[0];
 
                 //release data of the start and end of the beam
                 ListReleaseData(analyticalModel, out section.StartRelease, out section.EndRelease);
@@ -443,9 +439,9 @@ namespace PribeDex.R2F.C12
 
                 writer.Sections.Add(section);
             }
-            catch (System.Exception activeBeam)
+            catch (System.Exception exc)
             {
-                ReportManager.CreateErrorReport(beam, activeBeam.Message);
+                ReportManager.CreateErrorReport(beam, exc.Message);
                 return false;
             }
             return true;
@@ -483,9 +479,9 @@ namespace PribeDex.R2F.C12
                 }
                 writer.Slabs.Add(slab);
             }
-            catch (System.Exception activeContiuousFooting)
+            catch (System.Exception exc)
             {
-                ReportManager.CreateErrorReport(contiuousFooting, activeContiuousFooting.Message);
+                ReportManager.CreateErrorReport(contiuousFooting, exc.Message);
                 return false;
             }
             return true;
@@ -517,16 +513,15 @@ namespace PribeDex.R2F.C12
                         Environment.NewLine + "Material set to default \"N\\A\"");                    
                 }
                 // Retrieves the thickness
-                double thickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
-                slab.Material.Thickness = thickness;                
+                slab.Material.Thickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
                 CreateAndGetAnalyticalModel(isolatedFooting, out slab.AnalyticalModel);
                 // An empty contour skips the footing without a report.
                 if (slab.AnalyticalModel.Count == 0) { return false; }
                 writer.Slabs.Add(slab);
             }
-            catch (System.Exception activeIsolatedFooting)
+            catch (System.Exception exc)
             {
-                ReportManager.CreateErrorReport(isolatedFooting, activeIsolatedFooting.Message);
+                ReportManager.CreateErrorReport(isolatedFooting, exc.Message);
                 return false;
             }
             return true;
@@ -554,8 +549,7 @@ namespace PribeDex.R2F.C12
                         material.Type = mat.get_Parameter(BuiltInParameter.MATERIAL_ASSET_CLASS).AsInteger();
                         material.MaterialName = mat.Name;
                         // For example, a layer width of 0.656 ft becomes about 200 mm.
-                        double thickness = UnitConverter.FeetToMillimeter(csl.Width);
-                        material.Thickness = thickness;
+                        material.Thickness = UnitConverter.FeetToMillimeter(csl.Width);
                         return material;
                     }
                 }
@@ -645,19 +639,18 @@ namespace PribeDex.R2F.C12
                         // 2. Retrieves the material element                   
                         Autodesk.Revit.DB.Element mat = revitApp.ActiveUIDocument.Document.get_Element(id);
                         // 3. Retrieves the type and the name of the material
-                        Autodesk.Revit.DB.Material reqEl = null;
-                        if ((reqEl = mat as Autodesk.Revit.DB.Material) != null)
+                        Autodesk.Revit.DB.Material material = null;
+                        if ((material = mat as Autodesk.Revit.DB.Material) != null)
                         {
-                            R2FMaterial.Type = reqEl.get_Parameter(BuiltInParameter.MATERIAL_ASSET_CLASS).AsInteger();
-                            R2FMaterial.MaterialName = reqEl.Name;
+                            R2FMaterial.Type = material.get_Parameter(BuiltInParameter.MATERIAL_ASSET_CLASS).AsInteger();
+                            R2FMaterial.MaterialName = material.Name;
                         }
                     }
                     
                     // 4. Retrieves the thickness
                     param = eType.get_Parameter(BuiltInParameter.STRUCTURAL_FOUNDATION_THICKNESS);
                     // This converts to millimetres. For example, 1 ft becomes 304.8 mm.
-                    double thickness = UnitConverter.FeetToMillimeter(param.AsDouble());
-                    R2FMaterial.Thickness = thickness;
+                    R2FMaterial.Thickness = UnitConverter.FeetToMillimeter(param.AsDouble());
                 }
                 catch
                 {
@@ -675,27 +668,26 @@ namespace PribeDex.R2F.C12
         /// <returns>The boundary conditions for the support</returns>
         private SupportState GetSupportState(BoundaryConditions bc)
         {
-            // supports holds the translation codes and supportsType holds the rotation codes. Each
-            // array is indexed X, Y, Z.
-            int[] supportsType = { 0, 0, 0 };
-            int[] supports = { 0, 0, 0 };
+            // Each array is indexed X, Y, Z.
+            int[] rotationTypes = { 0, 0, 0 };
+            int[] translationTypes = { 0, 0, 0 };
             double[] releaseSupportsValue = { 0, 0, 0 };
             double[] modulusSupportsValue = { 0, 0, 0 };
 
             //Supports type for the translation
-            supports[0] = bc.get_Parameter(BuiltInParameter.BOUNDARY_X_DIRECTION).AsInteger();
-            supports[1] = bc.get_Parameter(BuiltInParameter.BOUNDARY_Y_DIRECTION).AsInteger();
-            supports[2] = bc.get_Parameter(BuiltInParameter.BOUNDARY_Z_DIRECTION).AsInteger();
+            translationTypes[0] = bc.get_Parameter(BuiltInParameter.BOUNDARY_X_DIRECTION).AsInteger();
+            translationTypes[1] = bc.get_Parameter(BuiltInParameter.BOUNDARY_Y_DIRECTION).AsInteger();
+            translationTypes[2] = bc.get_Parameter(BuiltInParameter.BOUNDARY_Z_DIRECTION).AsInteger();
             //Supports type for the rotation
-            supportsType[0] = bc.get_Parameter(BuiltInParameter.BOUNDARY_XX_DIRECTION).AsInteger();
-            supportsType[1] = bc.get_Parameter(BuiltInParameter.BOUNDARY_YY_DIRECTION).AsInteger();
-            supportsType[2] = bc.get_Parameter(BuiltInParameter.BOUNDARY_ZZ_DIRECTION).AsInteger();
+            rotationTypes[0] = bc.get_Parameter(BuiltInParameter.BOUNDARY_XX_DIRECTION).AsInteger();
+            rotationTypes[1] = bc.get_Parameter(BuiltInParameter.BOUNDARY_YY_DIRECTION).AsInteger();
+            rotationTypes[2] = bc.get_Parameter(BuiltInParameter.BOUNDARY_ZZ_DIRECTION).AsInteger();
 
             // Translation codes map as follows: 0 fixed gives 1.1e+20, 1 free gives 0, and 2
             // spring gives the spring value. Unknown codes leave 0, which is the same as free.
             for (int index = 0; index < 3; index++)
             {
-                switch (supports[index])
+                switch (translationTypes[index])
                 {
                     //Fixed conditions                    
                     case Keywords.RIGID:
@@ -738,17 +730,17 @@ namespace PribeDex.R2F.C12
             for (int index = 0; index < 3; index++)
             {
                 //Fixed conditions
-                if (supportsType[index] == Keywords.RIGID)
+                if (rotationTypes[index] == Keywords.RIGID)
                 {
                     modulusSupportsValue[index] = Keywords.COMPONENT_RIGID;
                 }
                 //Free conditions
-                else if (Keywords.FREE == supportsType[index])
+                else if (Keywords.FREE == rotationTypes[index])
                 {
                     modulusSupportsValue[index] = Keywords.COMPONENT_FREE;
                 }
                 //Spring conditions
-                else if (Keywords.SPRING == supportsType[index])
+                else if (Keywords.SPRING == rotationTypes[index])
                 {
                     if (index == 0)
                     {
@@ -770,8 +762,7 @@ namespace PribeDex.R2F.C12
 
             // The first point carries translations and the second carries rotations, in X, Y, Z
             // order.
-            SupportState state = new SupportState(new PribeDex.R2F.Writer.Point(releaseSupportsValue), new PribeDex.R2F.Writer.Point(modulusSupportsValue));
-            return state;
+            return new SupportState(new PribeDex.R2F.Writer.Point(releaseSupportsValue), new PribeDex.R2F.Writer.Point(modulusSupportsValue));
         }
         
         /// <summary>
@@ -793,9 +784,9 @@ namespace PribeDex.R2F.C12
 
             //add the converted data to the R2F class
             List<PribeDex.R2F.Writer.Curve> curves = new List<PribeDex.R2F.Writer.Curve>();            
-            foreach (Autodesk.Revit.DB.Curve seItem in activeCurves)
+            foreach (Autodesk.Revit.DB.Curve activeCurve in activeCurves)
             {
-                Autodesk.Revit.DB.Curve curve = seItem;
+                Autodesk.Revit.DB.Curve curve = activeCurve;
                 curves.AddRange(RevitGeometryConverter.ConvertCurve(ref curve));
             }
             // Conversion may yield no segments even from non-empty input, so the result is checked
@@ -834,16 +825,15 @@ namespace PribeDex.R2F.C12
                             // start point, so the contour lies at the analytical altitude rather
                             // than at the face height.
                             double footingAltitude = continuousFooting.GetAnalyticalModel().GetCurves(AnalyticalCurveType.ActiveCurves)[0].get_EndPoint(0).Z;
-                            List<Autodesk.Revit.DB.XYZ> mnp = new List<Autodesk.Revit.DB.XYZ>();
                             // Consecutive triangulated vertices are chained into segments, and the
                             // last vertex is then joined back to the first. For example, vertices
                             // A, B, C, D give AB, BC, CD and DA.
                             for (int i = 1; i < m.Vertices.Count; i++)
                             {
-                                Autodesk.Revit.DB.XYZ reqEl = m.Vertices[i - 1];
-                                XYZ tempP1 = new XYZ(reqEl.X, reqEl.Y, footingAltitude);
-                                reqEl = m.Vertices[i];
-                                XYZ tempP2 = new XYZ(reqEl.X, reqEl.Y, footingAltitude);
+                                Autodesk.Revit.DB.XYZ vertex = m.Vertices[i - 1];
+                                XYZ tempP1 = new XYZ(vertex.X, vertex.Y, footingAltitude);
+                                vertex = m.Vertices[i];
+                                XYZ tempP2 = new XYZ(vertex.X, vertex.Y, footingAltitude);
                                 analyticalModel.Add(new PribeDex.R2F.Writer.Curve(new PribeDex.R2F.Writer.Point[] { RevitGeometryConverter.FeetToMmPoint(tempP1), RevitGeometryConverter.FeetToMmPoint(tempP2) }));
                             }
                             Autodesk.Revit.DB.XYZ temp = m.Vertices[m.Vertices.Count - 1];
@@ -938,20 +928,19 @@ namespace PribeDex.R2F.C12
                                 double angle = (isolatedFooting.Location as Autodesk.Revit.DB.LocationPoint).Rotation;
                                 XYZ point = isolatedFooting.GetAnalyticalModel().GetPoint();
 
-                                List<Autodesk.Revit.DB.XYZ> mnp = new List<Autodesk.Revit.DB.XYZ>();
                                 // As with continuous footings, vertex Z is replaced by 0 before
                                 // the analytical point is added, so the contour lies at the
                                 // analytical point's height.
                                 double x = 0, y = 0;
                                 for (int i = 1; i < m.Vertices.Count; i++)
                                 {
-                                    Autodesk.Revit.DB.XYZ reqEl = m.Vertices[i - 1];
-                                    x = reqEl.X; y = reqEl.Y;
+                                    Autodesk.Revit.DB.XYZ vertex = m.Vertices[i - 1];
+                                    x = vertex.X; y = vertex.Y;
                                     Helper.RotatePoint2D(ref x, ref y, angle);
                                     XYZ tempP1 = new XYZ(x, y, 0);
 
-                                    reqEl = m.Vertices[i];
-                                    x = reqEl.X; y = reqEl.Y;
+                                    vertex = m.Vertices[i];
+                                    x = vertex.X; y = vertex.Y;
                                     Helper.RotatePoint2D(ref x, ref y, angle);
                                     XYZ tempP2 = new XYZ(x, y, 0);
 
@@ -985,51 +974,51 @@ namespace PribeDex.R2F.C12
         /// <summary>
         /// Retrieves the release data of the FamilyInstance based on the StructuralType(Beam or Column)
         /// </summary>
-        /// <param name="fi">The analytical model of the element</param>
+        /// <param name="analyticalModel">The analytical model of the element</param>
         /// <param name="StartRelease">Release at the start</param>
         /// <param name="EndRelease">Release at the end</param>
-        public static void ListReleaseData(AnalyticalModel fi, out SupportState StartRelease, out SupportState EndRelease)
+        public static void ListReleaseData(AnalyticalModel analyticalModel, out SupportState StartRelease, out SupportState EndRelease)
         {
             // The release data is chosen by the analytical model's own category. Columns read the
             // column release parameters, and beams (structural framing) the beam ones.
-            BuiltInCategory cat = (BuiltInCategory)fi.Category.Id.IntegerValue;
+            BuiltInCategory cat = (BuiltInCategory)analyticalModel.Category.Id.IntegerValue;
             if (BuiltInCategory.OST_Columns == cat || BuiltInCategory.OST_StructuralColumns == cat)
             {
-                int RXstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_X).AsInteger();
-                int RYstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RY).AsInteger();
-                int RZstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_Z).AsInteger();
-                int MXstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RX).AsInteger();
-                int MYstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MY).AsInteger();
-                int MZstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MZ).AsInteger();
+                int RXstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_X).AsInteger();
+                int RYstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RY).AsInteger();
+                int RZstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_Z).AsInteger();
+                int MXstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RX).AsInteger();
+                int MYstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MY).AsInteger();
+                int MZstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MZ).AsInteger();
                 // Each SupportState holds translations first and rotations second, with raw
                 // integer codes passed unconverted.
                 StartRelease = new SupportState(new PribeDex.R2F.Writer.Point(RXstart, RYstart, RZstart), new PribeDex.R2F.Writer.Point(MXstart, MYstart, MZstart));
 
-                int RXend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_X_END).AsInteger();
-                int RYend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RY_END).AsInteger();
-                int RZend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_Z_END).AsInteger();
-                int MXend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RX_END).AsInteger();
-                int MYend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MY_END).AsInteger();
-                int MZend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MZ_END).AsInteger();
+                int RXend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_X_END).AsInteger();
+                int RYend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RY_END).AsInteger();
+                int RZend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_Z_END).AsInteger();
+                int MXend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_RX_END).AsInteger();
+                int MYend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MY_END).AsInteger();
+                int MZend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_GEOMETRY_MZ_END).AsInteger();
                 EndRelease = new SupportState(new PribeDex.R2F.Writer.Point(RXend, RYend, RZend), new PribeDex.R2F.Writer.Point(MXend, MYend, MZend));
                 return;
             }
             else if (BuiltInCategory.OST_StructuralFraming == cat)
             {
-                int RXstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_X).AsInteger();
-                int RYstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Y).AsInteger();
-                int RZstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Z).AsInteger();
-                int MXstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_RX).AsInteger();
-                int MYstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MY).AsInteger();
-                int MZstart = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MZ).AsInteger();
+                int RXstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_X).AsInteger();
+                int RYstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Y).AsInteger();
+                int RZstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Z).AsInteger();
+                int MXstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_RX).AsInteger();
+                int MYstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MY).AsInteger();
+                int MZstart = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MZ).AsInteger();
                 StartRelease = new SupportState(new PribeDex.R2F.Writer.Point(RXstart, RYstart, RZstart), new PribeDex.R2F.Writer.Point(MXstart, MYstart, MZstart));
 
-                int RXend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_X_END).AsInteger();
-                int RYend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Y_END).AsInteger();
-                int RZend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Z_END).AsInteger();
-                int MXend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_RX_END).AsInteger();
-                int MYend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MY_END).AsInteger();
-                int MZend = fi.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MZ_END).AsInteger();
+                int RXend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_X_END).AsInteger();
+                int RYend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Y_END).AsInteger();
+                int RZend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_Z_END).AsInteger();
+                int MXend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_RX_END).AsInteger();
+                int MYend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MY_END).AsInteger();
+                int MZend = analyticalModel.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_GEOMETRY_MZ_END).AsInteger();
                 EndRelease = new SupportState(new PribeDex.R2F.Writer.Point(RXend, RYend, RZend), new PribeDex.R2F.Writer.Point(MXend, MYend, MZend));
                 return;
             }

@@ -42,23 +42,23 @@ namespace PribeDex.R2F.C12
                 return;
             }
             Autodesk.Revit.DB.Document document = app.ActiveUIDocument.Document;
-            Autodesk.Revit.DB.Category category = document.Settings.Categories.get_Item(Autodesk.Revit.DB.BuiltInCategory.OST_StructuralColumns);
-            Autodesk.Revit.DB.Category category2 = document.Settings.Categories.get_Item(Autodesk.Revit.DB.BuiltInCategory.OST_StructuralFraming);
-            Autodesk.Revit.DB.FilteredElementCollector filteredElementCollector = new Autodesk.Revit.DB.FilteredElementCollector(document);
-            filteredElementCollector.OfClass(typeof(Autodesk.Revit.DB.Wall));
-            Autodesk.Revit.DB.FilteredElementCollector filteredElementCollector2 = new Autodesk.Revit.DB.FilteredElementCollector(document);
-            filteredElementCollector2.OfClass(typeof(Autodesk.Revit.DB.Floor));
-            Autodesk.Revit.DB.FilteredElementCollector filteredElementCollector3 = new Autodesk.Revit.DB.FilteredElementCollector(document);
-            filteredElementCollector3.OfClass(typeof(Autodesk.Revit.DB.FamilyInstance));
+            Autodesk.Revit.DB.Category categoryColumn = document.Settings.Categories.get_Item(Autodesk.Revit.DB.BuiltInCategory.OST_StructuralColumns);
+            Autodesk.Revit.DB.Category categoryFraming = document.Settings.Categories.get_Item(Autodesk.Revit.DB.BuiltInCategory.OST_StructuralFraming);
+            Autodesk.Revit.DB.FilteredElementCollector wallCollector = new Autodesk.Revit.DB.FilteredElementCollector(document);
+            wallCollector.OfClass(typeof(Autodesk.Revit.DB.Wall));
+            Autodesk.Revit.DB.FilteredElementCollector floorCollector = new Autodesk.Revit.DB.FilteredElementCollector(document);
+            floorCollector.OfClass(typeof(Autodesk.Revit.DB.Floor));
+            Autodesk.Revit.DB.FilteredElementCollector collector = new Autodesk.Revit.DB.FilteredElementCollector(document);
+            collector.OfClass(typeof(Autodesk.Revit.DB.FamilyInstance));
             // One pass covers walls, floors and family instances; each type is handled in its own
             // branch below.
-            filteredElementCollector3.UnionWith(filteredElementCollector);
-            filteredElementCollector3.UnionWith(filteredElementCollector2);
+            collector.UnionWith(wallCollector);
+            collector.UnionWith(floorCollector);
             // The whole scan runs inside one transaction that is committed at the end, even though
             // nothing in the loop writes to the model.
             Autodesk.Revit.DB.Transaction transaction = new Autodesk.Revit.DB.Transaction(document, "Checking used materials");
             transaction.Start();
-            foreach (Autodesk.Revit.DB.Element item in filteredElementCollector3)
+            foreach (Autodesk.Revit.DB.Element item in collector)
             {
                 if (item is Wall)
                 {
@@ -100,7 +100,7 @@ namespace PribeDex.R2F.C12
                         var categoryId = fi.Category.Id;
                         // Categories are compared by integer id, so only structural columns and
                         // framing give profiles.
-                        if (category.Id.IntegerValue == categoryId.IntegerValue || category2.Id.IntegerValue == categoryId.IntegerValue)
+                        if (categoryColumn.Id.IntegerValue == categoryId.IntegerValue || categoryFraming.Id.IntegerValue == categoryId.IntegerValue)
                         {
 
                             // Entries look like "family name" + space + "type name". Duplicates
