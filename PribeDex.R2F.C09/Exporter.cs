@@ -951,18 +951,18 @@ namespace PribeDex.R2F.C09
             PribeDex.R2F.Writer.Material R2FMaterial = new PribeDex.R2F.Writer.Material();
 
             #region Create from compound structure definition
-            foreach (CompoundStructureLayer cstmp in cslArray)
+            foreach (CompoundStructureLayer layer in cslArray)
             {
                 // The first layer that has the Structure function (or function value 200), a
                 // positive thickness and a material supplies the whole material, including
                 // thickness. Later layers are ignored.
-                if (Autodesk.Revit.Structural.Enums.CompoundStructureLayerFunction.Structure == cstmp.Function || 200 == (int)cstmp.Function)
+                if (Autodesk.Revit.Structural.Enums.CompoundStructureLayerFunction.Structure == layer.Function || 200 == (int)layer.Function)
                 {
-                    if (0 < cstmp.Thickness && cstmp.Material != null)
+                    if (0 < layer.Thickness && layer.Material != null)
                     {
-                        R2FMaterial.Type = cstmp.Material.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE).AsInteger();
-                        R2FMaterial.MaterialName = cstmp.Material.Name;
-                        R2FMaterial.Thickness = UnitConverter.FeetToMillimeter(cstmp.Thickness);
+                        R2FMaterial.Type = layer.Material.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE).AsInteger();
+                        R2FMaterial.MaterialName = layer.Material.Name;
+                        R2FMaterial.Thickness = UnitConverter.FeetToMillimeter(layer.Thickness);
                         return R2FMaterial;
                     }
                 }
